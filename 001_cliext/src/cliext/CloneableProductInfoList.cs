@@ -1,0 +1,21 @@
+namespace cliext
+{
+    internal class CloneableProductInfoList : cliext.impl.ProductInfoListDerived
+    {
+        public CloneableProductInfoList(CloneableProductInfoList x) : base((cliext.impl.ProductInfoListDerived)x)
+        {
+        }
+
+        public CloneableProductInfoList()
+        {
+        }
+
+        /// <summary>
+        /// Returns a separate list built by copying the elements of this one.
+        /// </summary>
+        public override object Clone()
+        {
+            return new CloneableProductInfoList(this);
+        }
+    }
+}

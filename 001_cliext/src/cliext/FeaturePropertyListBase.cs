@@ -1,0 +1,75 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using Microsoft.VisualC.StlClr;
+using Microsoft.VisualC.StlClr.Generic;
+
+namespace cliext {
+namespace impl {
+internal class FeaturePropertyListBase
+	: LinkedNodeList, ICollection<PELRAVEL.FeatureProperties>, IEnumerable<PELRAVEL.FeatureProperties> {
+	public FeaturePropertyListBase(FeaturePropertyListBase other)
+		: base((IEnumerable<PELRAVEL.FeatureProperties>)other) {
+	}
+	public FeaturePropertyListBase()
+		: base() {
+	}
+	int ICollection<PELRAVEL.FeatureProperties>.Count {
+		get {
+			return eq;
+		}
+	}
+	bool ICollection<PELRAVEL.FeatureProperties>.IsReadOnly {
+		get {
+			return false;
+		}
+	}
+	void ICollection<PELRAVEL.FeatureProperties>.CopyTo(PELRAVEL.FeatureProperties[] array, int arrayIndex) {
+		int index;
+		// Walks backward from the head sentinel, filling the array from its last slot down, so the
+		// first node lands at arrayIndex. No bounds check is made; the array must hold eq slots
+		// from arrayIndex.
+		FeatureNode node = ep;
+		index = eq - 1;
+		if (0 <= index) {
+			do {
+				node = node.PreviousNode();
+				array[index + arrayIndex] = node.payload;
+			} while (0 <= --index);
+		}
+	}
+	IEnumerator<PELRAVEL.FeatureProperties> IEnumerable<PELRAVEL.FeatureProperties>.GetEnumerator() {
+		return (new ListEnumerator<PELRAVEL.FeatureProperties>(ep.next));
+	}
+	void ICollection<PELRAVEL.FeatureProperties>.Add(PELRAVEL.FeatureProperties item) {
+		// Inserting before the sentinel appends to the tail.
+		a(ep, 1, item);
+	}
+	void ICollection<PELRAVEL.FeatureProperties>.Clear() {
+		clear();
+	}
+	bool ICollection<PELRAVEL.FeatureProperties>.Contains(PELRAVEL.FeatureProperties item) {
+		// The list is circular around the sentinel ep, so the scan ends on returning to it; an
+		// empty list never enters the loop.
+		FeatureNode node;   FeatureNode head = ep;
+		for (node = head.next; node != head; node = node.NextNode())
+			if (item.Equals(node.payload))
+				return (true);
+		return (false);
+		}
+	/// <summary>
+	/// Only the first payload that item.Equals matches is unlinked; later duplicates stay.
+	/// </summary>
+	bool ICollection<PELRAVEL.FeatureProperties>.Remove(PELRAVEL.FeatureProperties item) {
+		FeatureNode node;   FeatureNode head = ep;
+		for (node = head.next; node != head; node = node.NextNode())
+			if (item.Equals(node.payload))
+				{
+				b(node);
+				return (true);
+				}
+		return (false);
+		}
+	};
+}
+}

@@ -1,0 +1,13 @@
+using System;
+
+namespace Garlevik.Xcmp.Messages
+{
+    /// <summary>
+    /// Ties a message class to its wire opcode.
+    /// </summary>
+    internal class XcmpOpcodeAttribute : Attribute
+    {
+        public XcmpOpcode Opcode;
+    }
+
+}

@@ -1,0 +1,14 @@
+using System;
+
+namespace Garlevik.Mnis
+{
+    /// <summary>
+    /// Connection contract. SendData here takes a string, while Mnis.SendData takes raw bytes.
+    /// </summary>
+    public interface IMnis
+    {
+        void Connect(String ip, int port);
+        void Disconnnect();
+        void SendData(String cmmd);
+    }
+}

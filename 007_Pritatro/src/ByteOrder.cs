@@ -1,0 +1,16 @@
+namespace Pritatro
+{
+    /// <summary>
+    /// Used by the Util.ExtractBytes function to determine the 
+    /// correct endianness for Protocol.
+    /// </summary>
+    public enum ByteOrder
+    {
+        /// <summary>
+        /// No byte reversal is done, so values use the host's order.
+        /// </summary>
+        Determine = 0x00,
+        LittleEndian = 0x01,
+        BigEndian = 0x02
+    }
+}
