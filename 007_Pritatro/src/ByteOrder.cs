@@ -11,6 +11,11 @@ namespace Pritatro
         /// </summary>
         Determine = 0x00,
         LittleEndian = 0x01,
-        BigEndian = 0x02
+        BigEndian = 0x02,
+        /// <summary>
+        /// The order the radio messages use on a little-endian host: bytes are reversed into
+        /// network (big-endian) order.
+        /// </summary>
+        Little = BigEndian
     }
 }

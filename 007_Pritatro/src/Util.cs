@@ -566,6 +566,13 @@ namespace Pritatro
                         Array.Copy(tData, 0, data, startIndex, 4);
                         startIndex += 4;
                     }
+                    else if (val is short)
+                    {
+                        tData = BitConverter.GetBytes((short)val);
+                        ReverseBytes(tData, byteOrder);
+                        Array.Copy(tData, 0, data, startIndex, 2);
+                        startIndex += 2;
+                    }
                     else if (val is ushort)
                     {
                         tData = BitConverter.GetBytes((ushort)val);
@@ -629,7 +636,7 @@ namespace Pritatro
         /// Reverses the array in place only when byteOrder differs from the host order, and returns
         /// the same array.
         /// </summary>
-        public static byte[] ReverseBytes(byte[] inArray, ByteOrder byteOrder)
+        public static byte[] ReverseBytes(this byte[] inArray, ByteOrder byteOrder)
         {
             if (((byteOrder == ByteOrder.BigEndian) && (BitConverter.IsLittleEndian))
                 || ((byteOrder == ByteOrder.LittleEndian) && (!BitConverter.IsLittleEndian)))
@@ -642,7 +649,7 @@ namespace Pritatro
         /// <summary>
         /// Reverses the whole array in place and returns it.
         /// </summary>
-        public static byte[] ReverseBytes(byte[] inArray)
+        public static byte[] ReverseBytes(this byte[] inArray)
         {
             byte temp;
             int highCtr = inArray.Length - 1;

@@ -6,7 +6,7 @@ namespace Garlevik.Xcmp.Messages
 {
 	/// <summary>
 	/// Base for all XCMP messages. Field order comes from StructField Order, starting with the
-	/// 2-byte opcode, and everything is little-endian.
+	/// 2-byte opcode, and everything is big-endian (network order).
 	/// </summary>
 	public class XcmpMessage
 	{
