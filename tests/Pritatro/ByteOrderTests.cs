@@ -1,7 +1,7 @@
 using Pritatro;
 using Xunit;
 
-namespace Tests.Pritatro
+namespace Tests.PritatroUtil
 {
     public class ByteOrderTests
     {
