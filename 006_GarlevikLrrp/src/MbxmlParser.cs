@@ -347,7 +347,8 @@ namespace Garlevik.Lrrp
                         #endregion
                     }
                 }
-                immediateReport.InfoTime = DateTime.Now;
+                if (immediateReport.InfoTime == default(DateTime))
+                    immediateReport.InfoTime = DateTime.Now;
             }
 
             return immediateReport;
@@ -765,7 +766,8 @@ namespace Garlevik.Lrrp
                         #endregion
                     }
                 }
-                TriggeredReport.InfoTime = DateTime.Now;
+                if (TriggeredReport.InfoTime == default(DateTime))
+                    TriggeredReport.InfoTime = DateTime.Now;
             }
 
             return TriggeredReport;
