@@ -34,7 +34,15 @@ namespace Garlevik.Xcmp
         AlreadyConnected=-198,
         ConnectionFailure=-197,
         NoReply=-196,
-        RequestTimeout=-195
+        RequestTimeout=-195,
+        /// <summary>
+        /// The radio cannot be reached ("Connection to radio failed").
+        /// </summary>
+        NETWORK=ConnectionFailure,
+        /// <summary>
+        /// The radio took the connection but did not answer it within the timeout.
+        /// </summary>
+        CONNECTION_TIMEOUT=NoReply
     }
     /// <summary>
     /// state is the object the caller passed when sending.

@@ -1,5 +1,7 @@
 namespace Garlevik.Xcmp
 {
+    public partial class Xcmp
+    {
     /// <summary>
     /// A reply is its request + 0x8000, for example RSTATUS 14 gives RSTATUSR 32782 (0x800E).
     /// Broadcasts sit at 0xB000 + low bits, for example DISPTXTRQ 1025 (0x0401) and DISPTEXT 46081
@@ -147,5 +149,6 @@ namespace Garlevik.Xcmp
         TXCONFIGR = 32770,
         RXCONFIG = 3,
         RXCONFIGR = 32771
+    }
     }
 }

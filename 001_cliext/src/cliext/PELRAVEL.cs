@@ -246,6 +246,14 @@ namespace cliext.impl
 		{
 			return this.PreviousNode();
 		}
+
+		ref PELRAVEL.ProductInfo INode<PELRAVEL.ProductInfo>._Value
+		{
+			get
+			{
+				return ref Item;
+			}
+		}
 	}
 }
 
@@ -675,6 +683,17 @@ namespace cliext.impl
 			}
 		}
 
+		/// <summary>
+		/// The same reference as Item, under the name the map code reads.
+		/// </summary>
+		public ref GenericPair<string, string> _Deleted
+		{
+			get
+			{
+				return ref Item;
+			}
+		}
+
 		IBidirectionalContainer<GenericPair<string, string>> INode<GenericPair<string, string>>.container()
 		{
 			return container();
@@ -693,6 +712,14 @@ namespace cliext.impl
 		INode<GenericPair<string, string>> INode<GenericPair<string, string>>.prev_node()
 		{
 			return this.Predecessor();
+		}
+
+		ref GenericPair<string, string> INode<GenericPair<string, string>>._Value
+		{
+			get
+			{
+				return ref Item;
+			}
 		}
 	}
 

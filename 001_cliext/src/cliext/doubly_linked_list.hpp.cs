@@ -78,6 +78,10 @@ namespace impl {
 		INode<EntitlementResponse> INode<EntitlementResponse>.prev_node() {
 			return Predecessor();
 		}
+
+		ref EntitlementResponse INode<EntitlementResponse>._Value {
+			get { return ref _Deleted; }
+		}
 	}
 } /* namespace impl */
 
@@ -335,6 +339,10 @@ namespace impl {
 
 		INode<LineItem> INode<LineItem>.prev_node() {
 			return Predecessor();
+		}
+
+		ref LineItem INode<LineItem>._Value {
+			get { return ref _Deleted; }
 		}
 	}
 } /* namespace impl */

@@ -7,7 +7,7 @@ namespace Garlevik.Xcmp.Messages
     /// </summary>
     internal class XcmpOpcodeAttribute : Attribute
     {
-        public XcmpOpcode Opcode;
+        public Xcmp.XcmpOpcode Opcode;
     }
 
 }

@@ -50,6 +50,11 @@ namespace Garlevik.Xcmp.Messages
     public enum TXControlFunction : byte
     {
         Start = 1,
-        Stop = 2
+        Stop = 2,
+        /// <summary>
+        /// Key-up and de-key, under the names the survey's key-up sequence uses.
+        /// </summary>
+        TxPortD = Start,
+        TxPTT = Stop
     }
 }

@@ -1,9 +1,7 @@
 using System;
 using System.Net;
-using Garlevik.Log;
 using Garlevik.Lrrp;
 using Garlevik.Lrrp.Model;
-using Garlevik.Util;
 using SsInboundController.Model;
 
 namespace SsInboundController.Controller

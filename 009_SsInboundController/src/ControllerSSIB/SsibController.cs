@@ -7,7 +7,6 @@ using SsInboundController.Model;
 using SsInboundController.Controller;
 using Garlevik.Lrrp;
 using Garlevik.Lrrp.Model;
-using Garlevik.Util;
 using System.Threading;
 
 namespace SsInboundController.ControllerSSIB

@@ -154,13 +154,13 @@ namespace SsInboundController.ControllerSSIB
             {
                 MnisController.Instance.SendRSSIDeregistrationRequest(_port);
                 // wait to check the response from busy to success or failed
-                while (MnisController.Instance.Message._respState == ResponseState.DEREGISTRATION)
+                while (MnisController.Instance.Message._respState == ResponseState.WAITING_FOR_RSSI_DEREG_RESPONSE)
                 {
                     Thread.Sleep(500);
                 }
 
                 // if it was a success and registration status was a success
-                if ((MnisController.Instance.Message._respState == ResponseState.SUCCESS)
+                if ((MnisController.Instance.Message._respState == ResponseState.ANSWERED)
                     && CheckRegDeregStatus())
                 {
                     return true;
@@ -191,13 +191,13 @@ namespace SsInboundController.ControllerSSIB
             {
                 MnisController.Instance.SendMNISControlInterfaceVersionQuery();
                 // wait to check the response from busy to success or failed
-                while(MnisController.Instance.Message._respState == ResponseState.QUERY)
+                while(MnisController.Instance.Message._respState == ResponseState.WAITING_FOR_QUERY_RESPONSE)
                 {
                     Thread.Sleep(500);
                 }
 
                 // if it was a success and version was correct
-                if((MnisController.Instance.Message._respState == ResponseState.SUCCESS)
+                if((MnisController.Instance.Message._respState == ResponseState.ANSWERED)
                     && CheckVersion())
                 {
                     return true;
@@ -217,12 +217,12 @@ namespace SsInboundController.ControllerSSIB
             {
                 MnisController.Instance.SendRSSIRegistrationRequest(port);
                 // wait to check the response from busy to success or failed
-                while (MnisController.Instance.Message._respState == ResponseState.REGISTRATION)
+                while (MnisController.Instance.Message._respState == ResponseState.WAITING_FOR_RSSI_REG_RESPONSE)
                 {
                     Thread.Sleep(500);
                 }
 
-                if (MnisController.Instance.Message._respState == ResponseState.SUCCESS)
+                if (MnisController.Instance.Message._respState == ResponseState.ANSWERED)
                 {
                     // A successful reply with a rejected status triggers a deregistration, then a
                     // new registration attempt. This repeats as long as deregistration succeeds.
@@ -256,13 +256,13 @@ namespace SsInboundController.ControllerSSIB
             {
                 MnisController.Instance.SendRSSIDeregistrationRequest(port);
                 // wait to check the response from busy to success or failed
-                while (MnisController.Instance.Message._respState == ResponseState.DEREGISTRATION)
+                while (MnisController.Instance.Message._respState == ResponseState.WAITING_FOR_RSSI_DEREG_RESPONSE)
                 {
                     Thread.Sleep(500);
                 }
 
                 // if it was a success and registration status was a success
-                if ((MnisController.Instance.Message._respState == ResponseState.SUCCESS)
+                if ((MnisController.Instance.Message._respState == ResponseState.ANSWERED)
                     && CheckRegDeregStatus())
                 {
                     return true;

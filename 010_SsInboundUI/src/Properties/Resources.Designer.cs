@@ -288,7 +288,7 @@ namespace SsInboundUI.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to LOCALHOST.
+        ///   Looks up a localized string similar to 127.0.0.1.
         /// </summary>
         internal static string LOCALHOST {
             get {

@@ -125,8 +125,16 @@ namespace SsInboundUI.View
             }
 
 
-            Options.Instance.Validate();
-            this.btnStart.CustomStateEnabled = true;
+            // Invalid options (e.g. the empty default MNIS IP) must not stop the window from
+            // showing: Settings lists the errors and Start reports the failure.
+            try
+            {
+                Options.Instance.Validate();
+                this.btnStart.CustomStateEnabled = true;
+            }
+            catch (InvalidObjectException)
+            {
+            }
 
         }
 
@@ -266,7 +274,7 @@ namespace SsInboundUI.View
                 this.btnSample.CustomStateEnabled = false;
                 MessageBox.Show(
                     this,
-                    Properties.Resources.ERROR_ID_OUT_OF_RANGE,
+                    string.Format(Properties.Resources.ERROR_ID_OUT_OF_RANGE, 1, MAX_RADIO_ID - 1),
                     Properties.Resources.APPLICATION_NAME,
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Hand);
@@ -343,7 +351,7 @@ namespace SsInboundUI.View
                 }
 
                 // Sent for every triggered report, even one dropped by the filters above.
-                SsibController.Instance.FSMRadio(tReport.RadioID, RadioController.EventsFSM.REQUEST_COMPLETE);
+                SsibController.Instance.FSMRadio(tReport.RadioID, RadioController.EventsFSM.TriggeredReport);
             }
             // These only enable when the list has rows, so a dropped first report leaves them
             // disabled.
@@ -411,14 +419,14 @@ namespace SsInboundUI.View
 
         private void btnSampleEnable()
         {
-            this.btnClear.CustomStateEnabled = true;
+            this.btnSample.CustomStateEnabled = true;
         }
 
         private void btnSampleDisable()
         {
             if (lvHistory.Items.Count == 0)
             {
-                this.btnClear.CustomStateEnabled = false;
+                this.btnSample.CustomStateEnabled = false;
             }
         }
 
@@ -651,14 +659,14 @@ namespace SsInboundUI.View
                 bool isFormatDecimal;
 
                 isLatitude = true;
-                isFormatDecimal = Options.Instance.LatLonFormat == COORDINATE_FORMAT.DECIMAL;
+                isFormatDecimal = Options.Instance.LatLonFormat == COORDINATE_FORMAT.SIGNAL;
                 latStr = Util.DegreeToDegreeMinSec(iReport.Latitude, isLatitude, isFormatDecimal);
 
                 isLatitude = false;
-                isFormatDecimal = Options.Instance.LatLonFormat == COORDINATE_FORMAT.DECIMAL;
+                isFormatDecimal = Options.Instance.LatLonFormat == COORDINATE_FORMAT.SIGNAL;
                 lonStr = Util.DegreeToDegreeMinSec(iReport.Longitude, isLatitude, isFormatDecimal);
 
-                if (Options.Instance.MeasurementSystem == MEASUREMENT_SYSTEM.IMPERIAL)
+                if (Options.Instance.MeasurementSystem == MEASUREMENT_SYSTEM.ENGLISH)
                 {
                     // Overwrites the report's altitude in place, so InsertSampleMark, which the
                     // caller runs after this, stores the converted value rather than metres.
@@ -699,14 +707,14 @@ namespace SsInboundUI.View
                 bool isFormatDecimal;
 
                 isLatitude = true;
-                isFormatDecimal = Options.Instance.LatLonFormat == COORDINATE_FORMAT.DECIMAL;
+                isFormatDecimal = Options.Instance.LatLonFormat == COORDINATE_FORMAT.SIGNAL;
                 latStr = Util.DegreeToDegreeMinSec(tReport.Latitude, isLatitude, isFormatDecimal);
 
                 isLatitude = false;
-                isFormatDecimal = Options.Instance.LatLonFormat == COORDINATE_FORMAT.DECIMAL;
+                isFormatDecimal = Options.Instance.LatLonFormat == COORDINATE_FORMAT.SIGNAL;
                 lonStr = Util.DegreeToDegreeMinSec(tReport.Longitude, isLatitude, isFormatDecimal);
 
-                if (Options.Instance.MeasurementSystem == MEASUREMENT_SYSTEM.IMPERIAL)
+                if (Options.Instance.MeasurementSystem == MEASUREMENT_SYSTEM.ENGLISH)
                 {
                     tReport.Altitude = Util.MeterToFeet(tReport.Altitude);
                 }
@@ -868,9 +876,9 @@ namespace SsInboundUI.View
                     MessageBox.Show(this, Properties.Resources.ERROR_HELPFILE_NOT_FOUND, Properties.Resources.APPLICATION_NAME, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                MessageBox.Show(this, Properties.Resources.ERROR_UNABLE_TO_LOAD_HELP_FILE, Properties.Resources.APPLICATION_NAME, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(this, string.Format(Properties.Resources.ERROR_UNABLE_TO_LOAD_HELP_FILE, ex.Message), Properties.Resources.APPLICATION_NAME, MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
     }

@@ -180,7 +180,7 @@ namespace SsInboundUI.View
                     {
                         rbNSEW.Checked = true;
                     }
-                    if (SsInboundController.Model.Options.Instance.RadioRangeFormat == SsInboundController.Model.RADIO_RANGE_FORMAT.INDIVIDUAL_RANGE)
+                    if (SsInboundController.Model.Options.Instance.RadioRangeFormat == SsInboundController.Model.RADIO_RANGE_FORMAT.INDIVIDUAL)
                     {
                         rbIndividual.Checked = true;
                         nudFirstRadio.Enabled = false;
@@ -249,9 +249,9 @@ namespace SsInboundUI.View
                 }
                 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                MessageBox.Show(this, Resources.ERROR_UNABLE_TO_LOAD_SETTINGS, Resources.APPLICATION_NAME, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(this, string.Format(Resources.ERROR_UNABLE_TO_LOAD_SETTINGS, ex.Message), Resources.APPLICATION_NAME, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 this.RestoreDefaultsLinkLabel_LinkClicked(null, null);
             }      
         }
@@ -326,9 +326,9 @@ namespace SsInboundUI.View
                 {
                     new_setting.MeasurementSystemChanged = true;
                 }
-                new_setting.LatLonFormat = rbSignal.Checked ? SsInboundController.Model.COORDINATE_FORMAT.SIGNAL : SsInboundController.Model.COORDINATE_FORMAT.NSEW;
+                new_setting.LatLonFormat = rbSignal.Checked ? SsInboundController.Model.COORDINATE_FORMAT.SIGNAL : SsInboundController.Model.COORDINATE_FORMAT.HEMISPHERE;
 
-                new_setting.RadioRangeFormat = rbInterval.Checked ? SsInboundController.Model.RADIO_RANGE_FORMAT.INTERVAL : SsInboundController.Model.RADIO_RANGE_FORMAT.INDIVIDUAL_RANGE;
+                new_setting.RadioRangeFormat = rbInterval.Checked ? SsInboundController.Model.RADIO_RANGE_FORMAT.INTERVAL : SsInboundController.Model.RADIO_RANGE_FORMAT.INDIVIDUAL;
                 if (string.IsNullOrEmpty(nudFirstRadio.Text) || string.IsNullOrEmpty(nudLastRadio.Text) || string.IsNullOrEmpty(nudRSSIDuringH.Text) ||
                     string.IsNullOrEmpty(nudRSSIDuringM.Text) || string.IsNullOrEmpty(nudRSSIDuringS.Text) ||
                     string.IsNullOrEmpty(nudRSSIEveryH.Text) || string.IsNullOrEmpty(nudRSSIEveryM.Text) || string.IsNullOrEmpty(nudRSSIEveryS.Text))
@@ -546,7 +546,7 @@ namespace SsInboundUI.View
 
             if (!SsInboundController.Util.IsValidIP(tbMnisIp.Text))
             {
-                errorProvider.SetError(tbMnisIp, Resources.FIELD_RADIO_RANGE);
+                errorProvider.SetError(tbMnisIp, Resources.ERROR_INVALID_IP_ADDRESS);
                 isValid = false;
             }
             else
@@ -568,7 +568,7 @@ namespace SsInboundUI.View
                     -Int32.Parse(tbRange0.Text) >= -Int32.Parse(tbRange2End.Text) ||
                     -Int32.Parse(tbRange0.Text) >= -Int32.Parse(tbRange3End.Text))
                 {
-                    errorProvider.SetError(tbRange0, Resources.ERROR_INVALID_RSSI_RANGE);
+                    errorProvider.SetError(tbRange0, string.Format(Resources.ERROR_INVALID_RSSI_RANGE, tbRange1End.Text, 999));
                 }
                 else
                 {
@@ -579,7 +579,7 @@ namespace SsInboundUI.View
             {
                 // Only FormatException is caught. With MaxLength 3 and digits-only entry, the
                 // parse cannot overflow. An empty box lands here and is marked invalid.
-                errorProvider.SetError(tbRange0, Resources.ERROR_INVALID_RSSI_RANGE);
+                errorProvider.SetError(tbRange0, string.Format(Resources.ERROR_INVALID_RSSI_RANGE, tbRange1End.Text, 999));
             }
         }
 
@@ -728,7 +728,7 @@ namespace SsInboundUI.View
                     -Int32.Parse(tbRange1End.Text) >= -Int32.Parse(tbRange2End.Text) ||
                     -Int32.Parse(tbRange1End.Text) >= -Int32.Parse(tbRange3End.Text))
                 {
-                    errorProvider.SetError(tbRange1End, Resources.ERROR_INVALID_RSSI_RANGE);
+                    errorProvider.SetError(tbRange1End, string.Format(Resources.ERROR_INVALID_RSSI_RANGE, tbRange2End.Text, tbRange0.Text));
                 }
                 else
                 {
@@ -737,7 +737,7 @@ namespace SsInboundUI.View
             }
             catch (FormatException)
             {
-                errorProvider.SetError(tbRange1End, Resources.ERROR_INVALID_RSSI_RANGE);
+                errorProvider.SetError(tbRange1End, string.Format(Resources.ERROR_INVALID_RSSI_RANGE, tbRange2End.Text, tbRange0.Text));
             }
         }
 
@@ -750,7 +750,7 @@ namespace SsInboundUI.View
                     -Int32.Parse(tbRange1End.Text) >= -Int32.Parse(tbRange2End.Text) ||
                     -Int32.Parse(tbRange2End.Text) >= -Int32.Parse(tbRange3End.Text))
                 {
-                    errorProvider.SetError(tbRange2End, Resources.ERROR_INVALID_RSSI_RANGE);
+                    errorProvider.SetError(tbRange2End, string.Format(Resources.ERROR_INVALID_RSSI_RANGE, tbRange3End.Text, tbRange1End.Text));
                 }
                 else
                 {
@@ -759,7 +759,7 @@ namespace SsInboundUI.View
             }
             catch (FormatException)
             {
-                errorProvider.SetError(tbRange2End, Resources.ERROR_INVALID_RSSI_RANGE);
+                errorProvider.SetError(tbRange2End, string.Format(Resources.ERROR_INVALID_RSSI_RANGE, tbRange3End.Text, tbRange1End.Text));
             }
         }
 
@@ -771,7 +771,7 @@ namespace SsInboundUI.View
                     -Int32.Parse(tbRange1End.Text) >= -Int32.Parse(tbRange3End.Text) ||
                     -Int32.Parse(tbRange2End.Text) >= -Int32.Parse(tbRange3End.Text))
                 {
-                    errorProvider.SetError(tbRange3End, Resources.ERROR_INVALID_RSSI_RANGE);
+                    errorProvider.SetError(tbRange3End, string.Format(Resources.ERROR_INVALID_RSSI_RANGE, 0, tbRange2End.Text));
                 }
                 else
                 {
@@ -780,7 +780,7 @@ namespace SsInboundUI.View
             }
             catch (FormatException)
             {
-                errorProvider.SetError(tbRange3End, Resources.ERROR_INVALID_RSSI_RANGE);
+                errorProvider.SetError(tbRange3End, string.Format(Resources.ERROR_INVALID_RSSI_RANGE, 0, tbRange2End.Text));
             }
         }
 

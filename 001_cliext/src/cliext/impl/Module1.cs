@@ -1,0 +1,16 @@
+namespace cliext.impl
+{
+    /// <summary>
+    /// Default ordering of the string containers.
+    /// </summary>
+    internal static class Module1
+    {
+        /// <summary>
+        /// True when left sorts before right (ordinal comparison).
+        /// </summary>
+        internal static bool a(string left, string right)
+        {
+            return string.CompareOrdinal(left, right) < 0;
+        }
+    }
+}

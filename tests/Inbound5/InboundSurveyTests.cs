@@ -1,0 +1,141 @@
+using System;
+using System.Collections;
+using System.Collections.Concurrent;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using Garlevik.Lrrp.Model;
+using MnisStandIn;
+using SsInboundController.Controller;
+using SsInboundController.ControllerSSIB;
+using SsInboundController.Model;
+using Xunit;
+
+namespace Tests.Inbound5
+{
+    /// <summary>
+    /// The inbound survey through SsibController against the MNIS server stand-in, with radio A
+    /// (127.10.11.5, with a fix) and radio B (127.10.11.6, without) on CAI network 127.
+    /// </summary>
+    [Collection("Lrrp")]
+    public class InboundSurveyTests : IDisposable
+    {
+        private const int RadioA = 0x0A0B05;
+        private const int RadioB = 0x0A0B06;
+        private readonly StringWriter _log = new StringWriter();
+        private readonly MnisServer _server;
+        private readonly Options _savedOptions = Options.Instance;
+
+        public InboundSurveyTests()
+        {
+            _server = new MnisServer(IPAddress.Loopback, 0, 127, Garlevik.Lrrp.Constants.LrrpPort, 200,
+                new[] { RadioUnit.Parse(RadioA + ":-85:59.5,10.25,23,10,68"), RadioUnit.Parse(RadioB + ":-101") });
+            _server.Log = TextWriter.Synchronized(_log);
+            _server.Start();
+            var udp = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0));
+            var bindPort = (ushort)((IPEndPoint)udp.Client.LocalEndPoint).Port;
+            udp.Close();
+            Options.Instance = new Options
+            {
+                MnisIp = "127.0.0.1", MnisPort = (ushort)_server.Port, CaiId = 127, LocationServerPort = bindPort,
+                IndividualListRadios = new ArrayList { RadioA, RadioB },
+                ReceivingRssiDuringSeconds = 6, ReceivingRssiEverySeconds = 1
+            };
+        }
+
+        public void Dispose()
+        {
+            SsibController.Instance.ClearEvents();
+            SsibController.Instance.PerformMnisChanged();
+            SsLrrpController.Instance.Disconnect();
+            _server.Dispose();
+            Options.Instance = _savedOptions;
+        }
+
+        private static bool WaitFor(Func<bool> condition)
+        {
+            for (int i = 0; i < 200 && !condition(); i++)
+            {
+                Thread.Sleep(50);
+            }
+            return condition();
+        }
+
+        [Fact]
+        public void ImmediateRequestIsAnsweredThroughMnisRegistrationAndLrrp()
+        {
+            var reports = new BlockingCollection<LrrpReport>();
+            SsibController.Instance.Connect("127.0.0.1");
+            Assert.True(SsibMnisController.Instance.IsRegistered);
+            Assert.Contains("LRRP port " + Options.Instance.LocationServerPort + " registration: accepted", _log.ToString());
+
+            SsibController.Instance.SendImmediateRequest(RadioA.ToString(), (r, s) => reports.Add(r));
+
+            LrrpReport report;
+            Assert.True(reports.TryTake(out report, 10000), "no report");
+            var immediate = Assert.IsType<LrrpImmediateReport>(report);
+            Assert.Equal((uint)RadioA, immediate.RadioID);
+            Assert.True(immediate.GPSPresence);
+            Assert.Equal(59.5, immediate.Latitude, 5);
+            Assert.Equal(10.25, immediate.Longitude, 5);
+            Assert.Equal(23, immediate.Altitude, 3);
+            Assert.Equal(68, immediate.LevelOfConfidence);
+            Assert.Equal(-85, immediate.InboundRssi.DbmRssi, 3);
+        }
+
+        [Fact]
+        public void TriggeredSurveyOfTwoRadiosIsStartedAndStoppedWithItsAnswers()
+        {
+            var reports = new BlockingCollection<LrrpReport>();
+            var sent = new ManualResetEventSlim();
+            var finished = new ManualResetEventSlim();
+            SsibController.Instance.FinishToSendHappened += () => sent.Set();
+            SsibController.Instance.OnTimeFinished += requester => finished.Set();
+            SsibController.Instance.Connect("127.0.0.1");
+
+            SsibController.Instance.ThreadSendTriggeredRequestToList((r, s) => reports.Add(r));
+
+            Assert.True(sent.Wait(20000), "requests not sent");
+            Assert.True(WaitFor(() => SsibController.Instance.RadioList.All(r => r.State == RadioController.StatesFSM.Registered)),
+                "the answers to the triggered requests did not reach the radios");
+            Assert.True(finished.Wait(30000), "survey did not end");
+            Assert.True(WaitFor(() => SsibController.Instance.RadioList.All(r => r.State == RadioController.StatesFSM.Deregistered)),
+                "the stop answers did not reach the radios");
+            var triggered = reports.OfType<LrrpTriggeredReport>().ToList();
+            Assert.Contains(triggered, r => r.RadioID == RadioA && r.GPSPresence && r.InboundRssi.DbmRssi == -85);
+            Assert.Contains(triggered, r => r.RadioID == RadioB && !r.GPSPresence && r.InboundRssi.DbmRssi == -101);
+        }
+
+        [Fact]
+        public void RegistrationRefusedAfterAFailedLinkIsAcceptedAfterDeregistration()
+        {
+            var failed = new ManualResetEventSlim();
+            SsibMnisController.MNISServerFailed onFailed = () => failed.Set();
+            SsibController.Instance.Connect("127.0.0.1");
+            SsibMnisController.Instance.OnMNISServerFailed += onFailed;
+            try
+            {
+                _server.StopControlLink();
+                Assert.True(failed.Wait(10000), "the failure was not reported");
+                Assert.False(SsibMnisController.Instance.IsRegistered);
+
+                _server.StartControlLink();
+                SsibController.Instance.Connect("127.0.0.1");
+            }
+            finally
+            {
+                SsibMnisController.Instance.OnMNISServerFailed -= onFailed;
+            }
+
+            Assert.True(SsibMnisController.Instance.IsRegistered);
+            string port = "LRRP port " + Options.Instance.LocationServerPort;
+            string log = _log.ToString();
+            int refused = log.IndexOf(port + " registration: refused");
+            int deregistered = log.IndexOf(port + " deregistration: accepted", refused + 1);
+            Assert.True(refused > 0 && deregistered > refused, log);
+            Assert.True(log.IndexOf(port + " registration: accepted", deregistered) > deregistered, log);
+        }
+    }
+}
