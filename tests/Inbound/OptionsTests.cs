@@ -88,6 +88,10 @@ namespace Tests.Inbound
                 if (file != null && !existing.Contains(file))
                 {
                     File.Delete(file);
+                    for (string dir = Path.GetDirectoryName(file); dir != root && !Directory.EnumerateFileSystemEntries(dir).Any(); dir = Path.GetDirectoryName(dir))
+                    {
+                        Directory.Delete(dir);
+                    }
                 }
                 else
                 {

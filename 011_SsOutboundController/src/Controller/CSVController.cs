@@ -81,7 +81,7 @@ namespace SsOutboundController.Controller
                         String longitude = Util.DegreeToDegreeMinSec(item.Longitude, false, Options.Instance.LatLonFormat == COORDINATE_FORMAT.SIGNAL);
 
                         dataLinesString.Append(item.Timestamp);
-                        dataLinesString.Append(";" + (item.Sampletype == SampleType.TYPE_SITE ? "Site" : "RSSI"));
+                        dataLinesString.Append(";" + (item.Sampletype == SampleType.Site ? "Site" : "RSSI"));
                         dataLinesString.Append(";" + lattude);
                         dataLinesString.Append(";" + longitude);
                         dataLinesString.Append(";" + altitude);

@@ -4,6 +4,7 @@ using System.Data.SQLite;
 using System.IO;
 using SsOutboundController.Model;
 using SsOutboundController.Properties;
+using SsOutboundUI.Properties;
 
 namespace SsOutboundController.Controller
 {

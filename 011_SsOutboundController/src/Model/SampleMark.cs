@@ -60,7 +60,7 @@ namespace SsOutboundController.Model
         {
             StringBuilder sbResult = new StringBuilder();
 
-            sbResult.Append(this.Sampletype == SampleType.TYPE_SITE ? "Site" : "RSSI");
+            sbResult.Append(this.Sampletype == SampleType.Site ? "Site" : "RSSI");
             sbResult.Append("," + Util.DoubleToStr(this.Latitude, 10));
             sbResult.Append("," + Util.DoubleToStr(this.Longitude, 10));
             sbResult.Append("," + Util.DoubleToStr(this.Altitude, 2));
