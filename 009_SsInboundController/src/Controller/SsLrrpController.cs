@@ -75,10 +75,12 @@ namespace SsInboundController.Controller
         {
             // Immediate and triggered reports both go to OnStatusResponse, so the single
             // _responseCallback receives both kinds. The handlers are static and read the static
-            // callback fields.
+            // callback fields. The answers to triggered requests and stops come with the triggered
+            // reports, so these also go to OnAnswerResponse for the answer callback.
             LrrpInstance.LocationController.OnError += OnError;
             LrrpInstance.LocationController.OnImmediateReport += OnStatusResponse;
             LrrpInstance.LocationController.OnTriggerReport += OnStatusResponse;
+            LrrpInstance.LocationController.OnTriggerReport += OnAnswerResponse;
         }
 
         /// <summary>

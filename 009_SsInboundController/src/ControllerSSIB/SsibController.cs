@@ -218,8 +218,10 @@ namespace SsInboundController.ControllerSSIB
         public void SendTriggeredStopToList(int requester)
         {
             string id = "";
-            // Stopped first so no further ticks arrive during the 2 second pauses below.
+            // Stopped first so no further ticks arrive during the 2 second pauses below. The count
+            // left by an early stop is dropped, or the next Connect restarts the countdown.
             _workingTimer.Change(-1, -1);
+            WorkDuring = 0;
             foreach (RadioController rad in RadioList)
             {
                 try

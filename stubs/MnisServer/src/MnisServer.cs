@@ -109,8 +109,6 @@ namespace MnisStandIn
 
         public TextWriter Log { get; set; }
 
-        public bool ControlLinkUp { get { return _linkUp; } }
-
         /// <summary>
         /// The radio's address: the CAI network, then the id in three bytes.
         /// </summary>
@@ -123,7 +121,11 @@ namespace MnisStandIn
         {
             foreach (RadioUnit radio in _radios)
             {
-                var socket = new UdpClient(new IPEndPoint(RadioAddress(radio.Id), _lrrpPort));
+                // Without address reuse (Mono's UdpClient sets it), so a second radio on the same
+                // address fails here instead of taking half of the requests.
+                var socket = new UdpClient(AddressFamily.InterNetwork);
+                socket.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, false);
+                socket.Client.Bind(new IPEndPoint(RadioAddress(radio.Id), _lrrpPort));
                 _radioSockets.Add(socket);
                 RadioUnit unit = radio;
                 new Thread(() => RadioLoop(unit, socket)) { IsBackground = true }.Start();

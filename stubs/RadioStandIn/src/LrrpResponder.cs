@@ -1,7 +1,8 @@
 // Stand-in for the LRRP side of the radio the PC is wired to (a device, not rebuilt). It listens
 // on the radio's address on the LRRP port and answers each immediate location request with an
-// immediate report of the position it was started with (or "no location" without one) and its
-// RSSI, sent back to the address and port the request came from. The MBXML documents are read
+// immediate report of the position it was started with and its RSSI; without a position the
+// report carries only the "no location" result (the request asks for no RSSI). Reports go back to
+// the address and port the request came from. The MBXML documents are read
 // and written by the MNIS stand-in's encoder (stubs/MnisServer/src/MbxmlEncoder.cs), compiled in.
 using System;
 using System.Globalization;
@@ -27,7 +28,7 @@ namespace RadioStandIn
 
         /// <param name="position">"LAT,LON,ALT[,RADIUS[,CONFIDENCE]]" (radius 10 m and confidence
         /// 68 % by default), or null for a radio without a position.</param>
-        /// <param name="rssi">RSSI in dBm carried in every report.</param>
+        /// <param name="rssi">RSSI in dBm carried in the reports with a position.</param>
         /// <param name="log">Gets one line per request answered.</param>
         public LrrpResponder(string position, double rssi, TextWriter log)
         {
@@ -60,7 +61,9 @@ namespace RadioStandIn
                     {
                         continue;
                     }
-                    byte[] report = MbxmlEncoder.Report(MbxmlEncoder.ImmediateReport, request.RequestId, _fix, DateTime.UtcNow, _rssi);
+                    byte[] report = _fix == null
+                        ? MbxmlEncoder.Answer(MbxmlEncoder.ImmediateReport, request.RequestId, MbxmlEncoder.ResultNoLocation)
+                        : MbxmlEncoder.Report(MbxmlEncoder.ImmediateReport, request.RequestId, _fix, DateTime.UtcNow, _rssi);
                     _socket.Send(report, report.Length, from);
                     _log.WriteLine("LRRP immediate report to {0}: {1}", from,
                         _fix == null ? "no location" : string.Format(CultureInfo.InvariantCulture, "{0}, {1}, {2} m", _fix.Latitude, _fix.Longitude, _fix.Altitude));
