@@ -72,12 +72,14 @@ namespace Garlevik.Mnis.Connection
             {
               try
               {
-                  _tcpSocket.Close();
-                  // Nulling the client lets a read that completes after Close skip processing
-                  // through the check in ReceiveDataCallback.
+                  // Nulling the client before Close lets the read that Close completes skip
+                  // processing through the check in ReceiveDataCallback, so closing the link
+                  // here is not reported as a server failure.
+                  TcpClient client = _tcpSocket;
                   _tcpSocket = null;
                   _asyncCallBack = null;
                   _asyncResult = null;
+                  client.Close();
               }
               catch (Exception)
               {
@@ -93,8 +95,12 @@ namespace Garlevik.Mnis.Connection
               {
                   if (_tcpSocket != null && _tcpSocket.Client != null)
                   {
-                      // Completed receive operation
-                      _stream.EndRead(ar);
+                      // Completed receive operation; no bytes means the server closed the link.
+                      if (_stream.EndRead(ar) == 0)
+                      {
+                          MNISFailed();
+                          return;
+                      }
 
                       // Begin new read operation
                       _asyncResult = _stream.BeginRead(_bufferRead, 0, _bufferRead.Length, _asyncCallBack, null);

@@ -486,8 +486,11 @@ namespace SsInboundController.ControllerSSIB
 
         private void MNISServerErrorHandler()
         {
+            // The window ends the survey on a failure, so the count left is dropped too, or the
+            // next Connect restarts the countdown.
             _workingTimer.Change(-1,-1);
             _timeoutTimer.Change(-1, -1);
+            WorkDuring = 0;
         }
 
         /// <summary>

@@ -11,8 +11,6 @@ namespace SsInboundUI.View
     /// <summary>
     /// Lets the user pick a folder, a file name and a format, then writes the collected marks
     /// through SsibController. The history list only tells which radios a failed export concerns.
-    /// Its message boxes have no owner: under Mono an owned box finalized at exit lays out this
-    /// window after its fonts are gone, which ends the process with an error.
     /// </summary>
     public partial class SsInBoundExportFileWindow : Form
     {
@@ -42,7 +40,7 @@ namespace SsInboundUI.View
             string folder = tbFolder.Text.Trim();
             if (folder.Length == 0)
             {
-                MessageBox.Show(string.Format(Resources.ERROR_MSG_FIELD_REQUIRED, Resources.FIELD_FOLDERNAME),
+                MessageBox.Show(this, string.Format(Resources.ERROR_MSG_FIELD_REQUIRED, Resources.FIELD_FOLDERNAME),
                     Resources.APPLICATION_NAME, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 return;
             }
@@ -57,7 +55,7 @@ namespace SsInboundUI.View
             }
             catch (Exception ex)
             {
-                MessageBox.Show(string.Format(Resources.ERROR_UNABLE_TO_CREATE_FILE_HISTORY, Path.Combine(folder, tbFileName.Text.Trim()), ex.Message),
+                MessageBox.Show(this, string.Format(Resources.ERROR_UNABLE_TO_CREATE_FILE_HISTORY, Path.Combine(folder, tbFileName.Text.Trim()), ex.Message),
                     Resources.APPLICATION_NAME, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 return;
             }
@@ -66,13 +64,13 @@ namespace SsInboundUI.View
             {
                 // Nothing was written: no marks at all, or (KML, GPX) none with a position.
                 string radios = string.Join(", ", _history.Items.Cast<ListViewItem>().Select(item => item.Text).Distinct());
-                MessageBox.Show(string.Format(_history.Items.Count == 0 ? Resources.MESSAGE_INFO_NO_FILE_SAVED_NO_SAMPLE
+                MessageBox.Show(this, string.Format(_history.Items.Count == 0 ? Resources.MESSAGE_INFO_NO_FILE_SAVED_NO_SAMPLE
                     : Resources.MESSAGE_INFO_NO_FILE_SAVED_NO_GPS, format, radios),
                     Resources.APPLICATION_NAME, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
             }
 
-            MessageBox.Show(string.Format(Resources.MESSAGE_INFO_FILE_SAVED, savedFile),
+            MessageBox.Show(this, string.Format(Resources.MESSAGE_INFO_FILE_SAVED, savedFile),
                 Resources.APPLICATION_NAME, MessageBoxButtons.OK, MessageBoxIcon.Information);
             this.DialogResult = DialogResult.OK;
         }

@@ -177,6 +177,7 @@ namespace SsInboundUI.View
         {
             SsInboundAboutWindow aboutWindow = new SsInboundAboutWindow();
             aboutWindow.ShowDialog();
+            aboutWindow.Dispose();
         }
 
         private void btnExport_Click(object sender, EventArgs e)
@@ -205,6 +206,7 @@ namespace SsInboundUI.View
         {
             SsInBoundExportFileWindow exportWindow = new SsInBoundExportFileWindow(this.lvHistory);
             exportWindow.ShowDialog();
+            exportWindow.Dispose();
         }
 
         private void btnSample_Click(object sender, EventArgs e)
