@@ -1,4 +1,4 @@
-namespace SsOutboundUI.Properties
+namespace SsOutboundController.Properties
 {
     using System;
     

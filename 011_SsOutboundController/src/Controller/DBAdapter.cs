@@ -4,7 +4,6 @@ using System.Data.SQLite;
 using System.IO;
 using SsOutboundController.Model;
 using SsOutboundController.Properties;
-using SsOutboundUI.Properties;
 
 namespace SsOutboundController.Controller
 {

@@ -241,13 +241,13 @@ namespace SsOutboundController.Model
             StringBuilder sbErrors = new StringBuilder();
             if (!Util.IsValidIP(this.RadioIp.Replace(" ", string.Empty)))
             {
-                sbErrors.Append(String.Format(SsOutboundUI.Properties.Resources.ERROR_MSG_FIELD_INVALID, SsOutboundUI.Properties.Resources.FIELD_RADIO_IP) + "\r\n");
+                sbErrors.Append(String.Format(Properties.Resources.ERROR_MSG_FIELD_INVALID, Properties.Resources.FIELD_RADIO_IP) + "\r\n");
             }
 
             // A sample time is only required when automatic sampling is on.
             if (this.IsAutomaticSample == true && this.SampleTime <= 0)
             {
-                sbErrors.Append(String.Format(SsOutboundUI.Properties.Resources.ERROR_MSG_FIELD_REQUIRED, SsOutboundUI.Properties.Resources.FIELD_SAMPLE_TIME) + "\r\n");
+                sbErrors.Append(String.Format(Properties.Resources.ERROR_MSG_FIELD_REQUIRED, Properties.Resources.FIELD_SAMPLE_TIME) + "\r\n");
             }
 
             // Because the values are negated, this passes only when Range0 > Range1End > Range2End
@@ -255,7 +255,7 @@ namespace SsOutboundController.Model
             if (-this.Range0 >= -this.Range1End || -this.Range0 >= -this.Range2End || -this.Range0 >= -this.Range3End ||
                     -this.Range1End >= -this.Range2End || -this.Range1End >= -this.Range3End || -this.Range2End >= -this.Range3End)
             {
-                sbErrors.Append(String.Format(SsOutboundUI.Properties.Resources.ERROR_MSG_FIELD_INVALID, SsOutboundUI.Properties.Resources.FIELD_RSSI_RANGE) + "\r\n");
+                sbErrors.Append(String.Format(Properties.Resources.ERROR_MSG_FIELD_INVALID, Properties.Resources.FIELD_RSSI_RANGE) + "\r\n");
             }
 
             if (sbErrors.Length > 0)
@@ -271,7 +271,7 @@ namespace SsOutboundController.Model
         public void Save()
         {
             var xmlSerializer = new XmlSerializer(typeof(Options));
-            TextWriter textWriter = new StreamWriter(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), SsOutboundUI.Properties.Resources.OPTIONS_FILE));
+            TextWriter textWriter = new StreamWriter(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), Properties.Resources.OPTIONS_FILE));
             xmlSerializer.Serialize(textWriter, this);
             textWriter.Close();
         }
@@ -313,7 +313,7 @@ namespace SsOutboundController.Model
         public static void Load()
         {
             var xmlSerializer = new XmlSerializer(typeof(Options));
-            var optionsFile = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), SsOutboundUI.Properties.Resources.OPTIONS_FILE);
+            var optionsFile = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), Properties.Resources.OPTIONS_FILE);
             if (File.Exists(optionsFile))
             {
                 TextReader textReader = new StreamReader(optionsFile);
