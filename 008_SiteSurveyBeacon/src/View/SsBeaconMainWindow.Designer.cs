@@ -22,7 +22,7 @@ namespace SsOutboundUI.View
 
         #region Windows Form Designer generated code
 
-        private System.Windows.Forms.NumericUpDown AddTimeField(int x, int y, int maximum)
+        private System.Windows.Forms.NumericUpDown AddNumericField(int x, int y, int maximum)
         {
             System.Windows.Forms.NumericUpDown field = new System.Windows.Forms.NumericUpDown();
             field.Location = new System.Drawing.Point(x, y);
@@ -63,12 +63,12 @@ namespace SsOutboundUI.View
             this.Controls.Add(this.txtRadioIP);
 
             this.AddLabel(SiteSurveyBeacon.Properties.Resources.FIELD_BIND_SOURCE_PORT, 12, 90);
-            this.numSourcePort = this.AddTimeField(150, 87, 65535);
+            this.numSourcePort = this.AddNumericField(150, 87, 65535);
             this.numSourcePort.Minimum = 1;
             this.numSourcePort.Size = new System.Drawing.Size(80, 20);
 
             this.AddLabel(SiteSurveyBeacon.Properties.Resources.FIELD_BIND_PORT, 12, 120);
-            this.numDestinationPort = this.AddTimeField(150, 117, 65535);
+            this.numDestinationPort = this.AddNumericField(150, 117, 65535);
             this.numDestinationPort.Minimum = 1;
             this.numDestinationPort.Size = new System.Drawing.Size(80, 20);
 
@@ -85,14 +85,14 @@ namespace SsOutboundUI.View
             this.Controls.Add(this.txtTalkgroupID);
 
             this.AddLabel("Duration (h:m:s):", 12, 210);
-            this.numDurationHours = this.AddTimeField(150, 207, 23);
-            this.numDurationMinutes = this.AddTimeField(205, 207, 59);
-            this.numDurationSeconds = this.AddTimeField(260, 207, 59);
+            this.numDurationHours = this.AddNumericField(150, 207, 23);
+            this.numDurationMinutes = this.AddNumericField(205, 207, 59);
+            this.numDurationSeconds = this.AddNumericField(260, 207, 59);
 
             this.AddLabel(SiteSurveyBeacon.Properties.Resources.FIELD_INTERVALS, 12, 240);
-            this.numIntervalHours = this.AddTimeField(150, 237, 23);
-            this.numIntervalMinutes = this.AddTimeField(205, 237, 59);
-            this.numIntervalSeconds = this.AddTimeField(260, 237, 59);
+            this.numIntervalHours = this.AddNumericField(150, 237, 23);
+            this.numIntervalMinutes = this.AddNumericField(205, 237, 59);
+            this.numIntervalSeconds = this.AddNumericField(260, 237, 59);
 
             this.btnStartStop = new System.Windows.Forms.Button();
             this.btnStartStop.Image = SiteSurveyBeacon.Properties.Resources.button_icon_play;
