@@ -29,7 +29,15 @@ namespace SsOutbound
             if (Options.Instance == null) { Options.LoadSettings(); }
             if (Options.Instance == null) { Options.Instance = LoopbackOptions(); }
             Options.Instance.IndoorSurvey = args.Contains("--indoor");
-            Options.Instance.Validate();
+            try
+            {
+                Options.Instance.Validate();
+            }
+            catch (InvalidObjectException ex)
+            {
+                Console.WriteLine(ex.Message);
+                return 1;
+            }
             Options.Instance.Save();
             Options.Instance.SaveSettings();
             Console.WriteLine("Radio {0}, LRRP port {1}, beacon port {2}, {3}", Options.Instance.RadioIp,

@@ -13,7 +13,7 @@ using SsInboundController.ControllerSSIB;
 using SsInboundController.Model;
 using Xunit;
 
-namespace Tests.Inbound5
+namespace Tests.Inbound
 {
     /// <summary>
     /// The inbound survey through SsibController against the MNIS server stand-in, with radio A
