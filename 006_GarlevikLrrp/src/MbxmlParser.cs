@@ -175,7 +175,7 @@ namespace Garlevik.Lrrp
                 requestPduSize += 1;
                 sb.Append(Convert.ToString(1, 16).PadLeft(2, '0'));    // PARM_SIZE
                 requestPduSize += 1;
-                sb.Append(Convert.ToString(41, 16));   // ACK_WAIT_TIMER_STANDARD
+                sb.Append(Convert.ToString(65, 16));   // ACK_WAIT_TIMER_STANDARD
 
             }
             else
@@ -274,9 +274,10 @@ namespace Garlevik.Lrrp
 
                 if (IsConnectPlus == true)
                 {
-                    subtype = mbxml[index++];
+                    subtype = mbxml[index];
                     if (subtype == 38)
                     {
+                        index++;
                         var ipv4Address = new byte[4];
                         Array.Copy(mbxml, index, ipv4Address, 0, 4);
                         immediateReport.IPV4Address = ipv4Address;
@@ -463,11 +464,11 @@ namespace Garlevik.Lrrp
             var totalOutBoundLevel = 0;
             if (refferedType == 1)
             {
-                totalOutBoundLevel = -56 - ((outBoundLevel >> 8) + (((outBoundLevel & 0xFF) * 1000 + 128) / 256000));
+                totalOutBoundLevel = -56 - ((outBoundLevel >> 8) + (((outBoundLevel & 0xFF) * 1000 + 128000) / 256000));
             }
             else if (refferedType == 2)
             {
-                totalOutBoundLevel = (outBoundLevel >> 8) + (((outBoundLevel & 0xFF) * 1000 + 128) / 256000);
+                totalOutBoundLevel = (outBoundLevel >> 8) + (((outBoundLevel & 0xFF) * 1000 + 128000) / 256000);
             }
             #endregion outboundleveldata
 
@@ -625,11 +626,11 @@ namespace Garlevik.Lrrp
             var totalOutBoundLevel = 0;
             if (refferedType == 1)
             {
-                totalOutBoundLevel = -56 - ((outBoundLevel >> 8) + (((outBoundLevel & 0xFF) * 1000 + 128) / 256000));
+                totalOutBoundLevel = -56 - ((outBoundLevel >> 8) + (((outBoundLevel & 0xFF) * 1000 + 128000) / 256000));
             }
             else if (refferedType == 2)
             {
-                totalOutBoundLevel = (outBoundLevel >> 8) + (((outBoundLevel & 0xFF) * 1000 + 128) / 256000);
+                totalOutBoundLevel = (outBoundLevel >> 8) + (((outBoundLevel & 0xFF) * 1000 + 128000) / 256000);
             }
             #endregion outboundleveldata
 

@@ -72,11 +72,11 @@ namespace Tests.Lrrp
             _peer.Send(doc.ToArray(), doc.Count, _controller);
         }
 
-        /// <summary>Circle 3d at 23.5 S 46.625 W, radius 5, altitude 760.5, confidence 50 and an
-        /// RSSI element whose inbound level is -80.5 dBm.</summary>
+        /// <summary>Fix time 2026-03-04 05:06:07, circle 3d at 23.5 S 46.625 W, radius 5, altitude
+        /// 760.5, confidence 50 and an RSSI element whose inbound level is -80.5 dBm.</summary>
         private static byte[] Location()
         {
-            var body = new List<byte> { 0x54 };
+            var body = new List<byte> { 0x34, 0x1F, 0xA8, 0xC8, 0x51, 0x87, 0x54 };
             uint lat = (uint)Math.Round(23.5 * Math.Pow(2, 31) / 90) | 0x80000000;
             uint lon = (uint)(int)Math.Round(-46.625 * Math.Pow(2, 32) / 360);
             body.AddRange(Enumerable.Reverse(BitConverter.GetBytes(lat)));
@@ -86,8 +86,9 @@ namespace Tests.Lrrp
             return body.ToArray();
         }
 
-        private static void AssertLocation(uint radioId, double lat, double lon, double alt, int confidence, RssiReport rssi)
+        private static void AssertLocation(uint radioId, double lat, double lon, double alt, int confidence, RssiReport rssi, DateTime time)
         {
+            Assert.Equal(new DateTime(2026, 3, 4, 5, 6, 7), time);
             Assert.Equal((uint)(9 * 65536 + 5), radioId);
             Assert.Equal(-23.5, lat, 5);
             Assert.Equal(-46.625, lon, 5);
@@ -112,7 +113,7 @@ namespace Tests.Lrrp
             var e = Next();
             Assert.Equal("immediate", e[0]);
             var r = Assert.IsType<LrrpImmediateReport>(e[1]);
-            AssertLocation(r.RadioID, r.Latitude, r.Longitude, r.Altitude, r.LevelOfConfidence, r.InboundRssi);
+            AssertLocation(r.RadioID, r.Latitude, r.Longitude, r.Altitude, r.LevelOfConfidence, r.InboundRssi, r.InfoTime);
             Assert.Same(state, e[2]);
         }
 
@@ -136,7 +137,7 @@ namespace Tests.Lrrp
                 var e = Next();
                 Assert.Equal("trigger", e[0]);
                 var r = Assert.IsType<LrrpTriggeredReport>(e[1]);
-                AssertLocation(r.RadioID, r.Latitude, r.Longitude, r.Altitude, r.LevelOfConfidence, r.InboundRssi);
+                AssertLocation(r.RadioID, r.Latitude, r.Longitude, r.Altitude, r.LevelOfConfidence, r.InboundRssi, r.InfoTime);
                 Assert.Same(state, e[2]);
             }
 
