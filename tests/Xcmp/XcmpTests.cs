@@ -46,7 +46,7 @@ namespace Tests.XcmpLink
         public void RequestsGoOutInTheirLayoutAndRssiReplyIsRead()
         {
             ConnectToRadio(false);
-            var acks = new CountdownEvent(8);
+            var acks = new CountdownEvent(9);
             MessageSendStatusDelegate acked = (m, s) => { if (s == SendStatus.Success) acks.Signal(); };
             _xcmp.DeviceDiscovery.SendXcmpRssiRequest(null, acked);
             _xcmp.RFOperation.SendXcmpTxCtrlRequest(TXControlFunction.TxPortD, 0, acked);
@@ -57,11 +57,13 @@ namespace Tests.XcmpLink
             _xcmp.DataTransfer.SendXcmpDataRequest(DataTransferFunction.ImmediateDataUnit, DataProtocol.Lrrp, 7, 1,
                 new byte[] { 0xAA, 0xBB }, RemoteAddressType.GarlevikID, 0x123456, 4001, null, acked);
             _xcmp.DataTransfer.SendXcmpDataBroadcast(DataSessionState.Start, 7, GobFlashMessageType.HEX_data, 1, new byte[] { 0xCC }, acked);
+            _xcmp.Send(new XcmpDisplayTextRequest { Token = DispTxtToken.Region1, DataField = new byte[] { 0x41 } }, acked, null);
+            Assert.Equal(0x123456, new XcmpDestinationAddress { GarlevikID = 0x123456 }.GarlevikID);
             Assert.True(acks.Wait(Wait));
             string log;
             lock (_syncLog) log = _log.ToString();
             foreach (string bytes in new[] { "00-0E-02", "04-15-01-00", "04-15-02-00", "00-0F-63", "04-28-03-07-05", "04-0A-02-03",
-                "04-1D-03-00-07-00-02-AA-BB-01-03-12-34-56-0F-A1", "B4-1D-10-07-01-00-01-CC" })
+                "04-1D-03-00-07-00-02-AA-BB-01-03-12-34-56-0F-A1", "B4-1D-10-07-01-00-01-CC", "04-01-00-01-41" })
             {
                 Assert.Contains("XCMP in: " + bytes + "\n", log.Replace("\r", ""));
             }
@@ -70,6 +72,8 @@ namespace Tests.XcmpLink
             reply.Read(new byte[] { 0x80, 0x0E, 0, 2, 80, 64 });
             Assert.Equal(StatusCondition.ReadRssi, reply.Condition);
             Assert.Equal(-80.25, reply.Rssi);
+            reply.Read(new byte[] { 0x80, 0x0E, 0, 14, 0, 0x12, 0x34, 0x56 });
+            Assert.Equal(new[] { 0x123456, 0x123456 }, new[] { reply.RadioID, reply.RadioID });
         }
 
         [Fact]

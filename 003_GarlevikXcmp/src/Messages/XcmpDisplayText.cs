@@ -24,8 +24,8 @@ namespace Garlevik.Xcmp.Messages
 		
 		public override ushort Length
 		{
-		    // A null DataField counts as zero bytes.
-		    get { return (ushort) (2 + ((DataField == null) ? 0 : DataField.Length)); }
+		    // 2 opcode bytes + Function + Token, then DataField; a null DataField counts as zero bytes.
+		    get { return (ushort) (4 + ((DataField == null) ? 0 : DataField.Length)); }
 		}
 		
 		public override void Read(byte[] data)

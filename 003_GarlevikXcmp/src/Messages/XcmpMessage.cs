@@ -98,7 +98,13 @@ namespace Garlevik.Xcmp.Messages
 
         public int GarlevikID
         {
-            get { return BitConverter.ToInt32(Address.ReverseBytes(Pritatro.ByteOrder.Little), 0); }
+            // The address fills the low end of a 4-byte value, so Address itself stays as it is.
+            get
+            {
+                byte[] id = new byte[4];
+                Array.Copy(Address, 0, id, 4 - Address.Length, Address.Length);
+                return BitConverter.ToInt32(id.ReverseBytes(Pritatro.ByteOrder.Little), 0);
+            }
             // Forces the GarlevikID type (3-byte Address), then copies 3 bytes taken from offset 1
             // of the reordered 4-byte value.
             set

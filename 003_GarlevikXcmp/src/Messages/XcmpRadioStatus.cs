@@ -38,12 +38,12 @@ namespace Garlevik.Xcmp.Messages
             get { return -(Value[0] + (Value[1] * (1.0 / 256.0))); }
         }
         /// <summary>
-        /// The bytes are reversed before conversion, so Value must hold at least 4 bytes or ToInt32
+        /// A reversed copy of the bytes is converted, so Value must hold at least 4 bytes or ToInt32
         /// throws.
         /// </summary>
         public int RadioID 
         {
-            get { return BitConverter.ToInt32(Value.ReverseBytes(), 0); }
+            get { return BitConverter.ToInt32(((byte[])Value.Clone()).ReverseBytes(), 0); }
 		}
 		public string SerialNumber
 		{
@@ -78,11 +78,15 @@ namespace Garlevik.Xcmp.Messages
         }
         public override string ToString()
         {
-            // Every condition other than ReadRssi is formatted as a radio ID, which needs a Value
-            // of 4 or more bytes.
+            // Serial and model numbers are text. Every other condition but ReadRssi is formatted as
+            // a radio ID, which needs a Value of 4 or more bytes.
             if (Condition==StatusCondition.ReadRssi)
             {
                 return String.Format("[XcmpRadioStatusReply: Opcode = {0}, Result={1}, Condition={2}, RSSI={3}, Length={4}]", XcmpOpcode, Result, Condition, Rssi, Length);
+            }
+            else if (Condition == StatusCondition.ReadSerialNumber || Condition == StatusCondition.ReadModelNumber)
+            {
+                return String.Format("[XcmpRadioStatusReply: Opcode = {0}, Result={1}, Condition={2}, Value={3}, Length={4}]", XcmpOpcode, Result, Condition, SerialNumber, Length);
             }
             else
             {
