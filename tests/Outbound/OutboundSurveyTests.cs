@@ -128,6 +128,17 @@ namespace Tests.Outbound
         }
 
         [Fact]
+        public void RssiRepliesAfterTheXcmpTimeoutGiveNoSample()
+        {
+            Connect();
+            _radio.ReplyDelay = 2000;
+            _controller.RequestRSSIStatus(SampleType.RSSI, true);
+            Assert.Equal(-195, Next());
+            Assert.Null(Next(3000));
+            Assert.Empty(_controller.CollectedMarks);
+        }
+
+        [Fact]
         public void RadioWithoutPositionGivesSampleWithoutCoordinatesIndoorAndAnErrorOutdoor()
         {
             StartLrrp(null);
@@ -150,6 +161,22 @@ namespace Tests.Outbound
             Options.Instance.RadioIp = "127.0.77.9";
             _controller.Connect(false);
             Assert.Equal((int)Garlevik.Xcmp.XcmpError.NETWORK, Next());
+        }
+
+        [Fact]
+        public void TriggeredReportsReachTheCallbackOfTheRequest()
+        {
+            using (var radio = new UdpClient(new IPEndPoint(IPAddress.Parse("127.0.77.5"), LrrpResponder.LrrpPort)))
+            {
+                radio.Client.ReceiveTimeout = 10000;
+                SsLrrpController.Instance.Connect("127.0.77.5", 0, code => _events.Add(code));
+                SsLrrpController.Instance.SendTriggeredRequest(10, (report, state) => _events.Add(state), "survey");
+                var from = new IPEndPoint(IPAddress.Any, 0);
+                byte[] id = radio.Receive(ref from).Skip(4).Take(4).ToArray();
+                byte[] triggeredReport = new byte[] { 0x0D, 0x06, 0x22, 0x04 }.Concat(id).ToArray();
+                radio.Send(triggeredReport, triggeredReport.Length, from);
+                Assert.Equal("survey", Next());
+            }
         }
 
         [Fact]

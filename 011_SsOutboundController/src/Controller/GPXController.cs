@@ -112,6 +112,11 @@ namespace SsOutboundController.Controller
             {
                 throw exception;
             }
+            finally
+            {
+                // Releases the file when writing fails; closing a closed writer does nothing.
+                if (_gpxWriter != null) { _gpxWriter.Close(); }
+            }
             
             return fileName;
         }

@@ -48,12 +48,11 @@ namespace SsOutboundController.Controller
                                                           // longitude is kept.
                                                           return sample.Latitude != 0 || sample.Longitude != 0;
                                                       }).ToList();
-                // The document name reads dt, but the file name reads the clock again, so the two
-                // can differ by a second across a tick.
+                // The document name and the file name both read dt, so they carry the same time.
                 DateTime dt = DateTime.Now;
                 // fullPath is joined without a separator, so it must end with one or the timestamp
                 // merges into the last folder name.
-                fileName = string.Concat(fullPath, DateTime.Now.ToString("yyyyMMddHHmmss"), ".kml");
+                fileName = string.Concat(fullPath, dt.ToString("yyyyMMddHHmmss"), ".kml");
 
                 if (!string.IsNullOrEmpty(fileName))
                 {
@@ -102,6 +101,11 @@ namespace SsOutboundController.Controller
             catch (Exception exception)
             {
                 throw exception;
+            }
+            finally
+            {
+                // Releases the file when writing fails; closing a closed writer does nothing.
+                if (_xmlWriter != null) { _xmlWriter.Close(); }
             }
             
             return fileName;

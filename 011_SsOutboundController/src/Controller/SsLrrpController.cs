@@ -21,12 +21,14 @@ namespace SsOutboundController.Controller
         #region Constructor
         /// <summary>
         /// Runs once, on first access to Instance, so the library events are subscribed to a single
-        /// time for the whole process.
+        /// time for the whole process. Triggered reports, and the answers that come with them, go
+        /// to the response callback as well as to the answer callback.
         /// </summary>
         private SsLrrpController()
         {
             LrrpInstance.LocationController.OnError += OnError;
             LrrpInstance.LocationController.OnImmediateReport += OnStatusResponse;
+            LrrpInstance.LocationController.OnTriggerReport += OnStatusResponse;
             LrrpInstance.LocationController.OnTriggerReport += OnAswerResponse;
         }
         #endregion //Constructor
@@ -124,7 +126,7 @@ namespace SsOutboundController.Controller
             {
                 if (callback == null)
                 {
-                    throw new System.ArgumentNullException("Lrrp Error: Function callback null.");
+                    throw new System.ArgumentNullException("callback", "Lrrp Error: Function callback null.");
                 }
                 _responseCallback = callback;
                 // Reports for this request arrive through OnImmediateReport and go to
@@ -157,7 +159,7 @@ namespace SsOutboundController.Controller
             {
                 if (callback == null)
                 {
-                    throw new System.ArgumentNullException("Lrrp Error: Function callback null.");
+                    throw new System.ArgumentNullException("callback", "Lrrp Error: Function callback null.");
                 }
                 // An invalid address sends nothing, raises no error and keeps the previous
                 // callback.
@@ -190,7 +192,7 @@ namespace SsOutboundController.Controller
         {
             try
             {
-                if (callback == null) { throw new System.ArgumentNullException("Lrrp Error: Function callback null."); }
+                if (callback == null) { throw new System.ArgumentNullException("callback", "Lrrp Error: Function callback null."); }
                 _responseCallback = callback;
                 LrrpInstance.LocationController.SendTriggeredRequest(interval, RequestFlags.All, state);
             }
@@ -219,11 +221,11 @@ namespace SsOutboundController.Controller
         {
             try
             {
-                if (callback == null) { throw new System.ArgumentNullException("Lrrp Error: Function callback null."); }
+                if (callback == null) { throw new System.ArgumentNullException("callback", "Lrrp Error: Function callback null."); }
                 if (Util.IsValidIP(ip))
                 {
                     _responseCallback = callback;
-                    // answerCallback may be null; trigger reports then reach no one.
+                    // answerCallback may be null; trigger reports then reach only callback.
                     _answerCallback = answerCallback;
                     LrrpInstance.LocationController.SendTriggeredRequest(interval, RequestFlags.All, ip, state);
                 }
@@ -250,7 +252,7 @@ namespace SsOutboundController.Controller
         {
             try
             {
-                if (callback == null) { throw new System.ArgumentNullException("Lrrp Error: Function callback null."); }
+                if (callback == null) { throw new System.ArgumentNullException("callback", "Lrrp Error: Function callback null."); }
                 if (Util.IsValidIP(ip))
                 {
                     // Replaces any answer callback set by SendTriggeredRequest.

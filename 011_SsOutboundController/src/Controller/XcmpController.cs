@@ -112,6 +112,15 @@ namespace SsOutboundController.Controller
                     OnRssiResult = null;
                 }
             }
+
+            /// <summary>
+            /// Stops the request: later replies are no longer counted and no result is raised.
+            /// </summary>
+            public void Cancel()
+            {
+                _XCMPConnection.OnRssiResult -= HandlerOnRSSIResponse;
+                OnRssiResult = null;
+            }
         }
 
         #region Delegates
@@ -144,6 +153,7 @@ namespace SsOutboundController.Controller
         /// </summary>
         private Timer _timeout;
         private Thread _requestRssiThread;
+        private ObjectRequest _objectRequest;
         /// <summary>
         /// Holds the sample in flight between the RSSI result and the LRRP reply or timeout.
         /// </summary>
@@ -326,6 +336,7 @@ namespace SsOutboundController.Controller
             {
                 ObjectRequest objectRequest = new ObjectRequest(state, HandlerSendStatusResponse, _xcmpConnection, noKeyUp);
                 objectRequest.OnRssiResult += HandlerOnRSSI;
+                _objectRequest = objectRequest;
                 _requestRssiThread = new Thread(new ThreadStart(objectRequest.RequestRSSIStatus));
                 // Set before the thread starts so that a reply or timeout from this request is
                 // accepted.
@@ -417,6 +428,8 @@ namespace SsOutboundController.Controller
                     _requestRssiThread.Abort();
                 }
                 _requestRssiThread = null;
+                // The request is cancelled too, or its handler stays on the shared connection.
+                if (_objectRequest != null) { _objectRequest.Cancel(); }
             }
             catch ( Exception ) {}
         }

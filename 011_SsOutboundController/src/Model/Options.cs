@@ -284,6 +284,7 @@ namespace SsOutboundController.Model
         {
             Properties.Settings.Default.BindBeaconPort = this.BindBeaconPort;
             Properties.Settings.Default.BindPort = this.BindPort;
+            Properties.Settings.Default.ConnectPlus = this.ConnectPlus;
             Properties.Settings.Default.ConnectPlusChecked = this.ConnectPlusChecked;
             Properties.Settings.Default.IndoorSurvey = this.IndoorSurvey;
             Properties.Settings.Default.IsAutomaticSample = this.IsAutomaticSample;
@@ -317,11 +318,17 @@ namespace SsOutboundController.Model
             if (File.Exists(optionsFile))
             {
                 TextReader textReader = new StreamReader(optionsFile);
-                if (textReader.Peek() != -1)
+                try
                 {
-                    Options.Instance = (Options)xmlSerializer.Deserialize(textReader);
+                    if (textReader.Peek() != -1)
+                    {
+                        Options.Instance = (Options)xmlSerializer.Deserialize(textReader);
+                    }
                 }
-                textReader.Close();
+                finally
+                {
+                    textReader.Close();
+                }
             }
         }
 

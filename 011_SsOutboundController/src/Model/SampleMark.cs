@@ -66,7 +66,7 @@ namespace SsOutboundController.Model
             sbResult.Append("," + Util.DoubleToStr(this.Altitude, 2));
             sbResult.Append("," + this.LevelOfConfidence);
 
-            sbResult.Append("," + this.Rssi + "\r\n");
+            sbResult.Append("," + this.Rssi.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\r\n");
 
             return sbResult.ToString();
         }

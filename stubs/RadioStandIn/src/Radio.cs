@@ -37,6 +37,11 @@ namespace RadioStandIn
             _log = log;
         }
 
+        /// <summary>
+        /// Milliseconds the radio takes before each reply (the acknowledgement is not delayed).
+        /// </summary>
+        public int ReplyDelay { get; set; }
+
         public int Port
         {
             get { return ((IPEndPoint)_listener.LocalEndpoint).Port; }
@@ -103,6 +108,7 @@ namespace RadioStandIn
                             byte[] reply = Answer(message.Payload);
                             if (reply != null)
                             {
+                                Thread.Sleep(ReplyDelay);
                                 Write(stream, XnlOpcode.Data, message.Source, 0, reply);
                             }
                         }
