@@ -8,10 +8,8 @@ namespace Tests.Inbound
     {
         private static byte[] Frame(params byte[] bytes)
         {
-            // The socket hands the parser its whole receive buffer.
-            var buffer = new byte[1024];
-            bytes.CopyTo(buffer, 0);
-            return buffer;
+            // The socket hands the parser each frame in its own array.
+            return bytes;
         }
 
         [Fact]

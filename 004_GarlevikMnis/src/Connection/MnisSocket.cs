@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Net.Sockets;
 using Garlevik.Mnis.Exceptions;
 
@@ -8,7 +9,7 @@ namespace Garlevik.Mnis.Connection
     #region " MnisSocket Connection "
         /// <summary>
         /// Wraps a TcpClient with a continuous asynchronous receive loop into one 1024-byte buffer
-        /// shared across reads.
+        /// shared across reads, which hands each complete frame to the handler as its own array.
         /// </summary>
         internal class MnisSocket
         {
@@ -20,6 +21,7 @@ namespace Garlevik.Mnis.Connection
             private AsyncCallback        _asyncCallBack;
             private IAsyncResult         _asyncResult;
             private byte[]               _bufferRead;
+            private int                  _bufferCount;
 
             /*  Events   */
             public event ReceiveDataDelegate OnResponseReceived;
@@ -28,6 +30,7 @@ namespace Garlevik.Mnis.Connection
             public void Connect(String ip, int port, ReceiveDataDelegate callback, MNISServerFailedDelegate failCB)
             {
               _bufferRead = new byte[1024];
+              _bufferCount = 0;
               try
               {
                 // Connects synchronously, and a failure propagates to MnisController.Connect.
@@ -96,20 +99,38 @@ namespace Garlevik.Mnis.Connection
                   if (_tcpSocket != null && _tcpSocket.Client != null)
                   {
                       // Completed receive operation; no bytes means the server closed the link.
-                      if (_stream.EndRead(ar) == 0)
+                      int count = _stream.EndRead(ar);
+                      if (count == 0)
                       {
                           MNISFailed();
                           return;
                       }
+                      _bufferCount += count;
+
+                      // Takes out each complete frame (its two length bytes and the bytes they
+                      // count); the bytes of a frame not yet complete stay for the next read.
+                      List<byte[]> frames = new List<byte[]>();
+                      int frameLength;
+                      while (_bufferCount >= 2 && _bufferCount >= (frameLength = 2 + (_bufferRead[0] << 8 | _bufferRead[1])))
+                      {
+                          byte[] frame = new byte[frameLength];
+                          Array.Copy(_bufferRead, frame, frameLength);
+                          frames.Add(frame);
+                          _bufferCount -= frameLength;
+                          Array.Copy(_bufferRead, frameLength, _bufferRead, 0, _bufferCount);
+                      }
 
                       // Begin new read operation
-                      _asyncResult = _stream.BeginRead(_bufferRead, 0, _bufferRead.Length, _asyncCallBack, null);
+                      _asyncResult = _stream.BeginRead(_bufferRead, _bufferCount, _bufferRead.Length - _bufferCount, _asyncCallBack, null);
 
                       if (OnResponseReceived != null)
                       {
-                            // Handlers receive the full 1024-byte buffer regardless of how many
-                            // bytes this read returned.
-                            OnResponseReceived(_bufferRead);
+                            // Handlers receive each frame in its own array, so the next read
+                            // does not overwrite a frame being parsed.
+                            foreach (byte[] frame in frames)
+                            {
+                                OnResponseReceived(frame);
+                            }
                       }
                   }
               }

@@ -91,31 +91,32 @@ namespace Garlevik.Mnis.Controller
           // The opcode must be set first because CreateMessageByte picks the frame layout from it.
           // Port 0 is ignored for this request.
           _mnisMsg._opCode = Constants.OpCode.MNIS_CI_VERSION_QUERY_REQ;
-          SendData(_mnisMsg.CreateMessageByte(0));
-          // The awaited state is recorded after sending, and ParseReceivedMessage compares the
-          // reply against it.
+          // The awaited state is recorded before sending, since the reply may be parsed on the
+          // read thread before SendData returns. ParseReceivedMessage compares the reply against
+          // it.
           _mnisMsg._respState = Constants.ResponseState.WAITING_FOR_QUERY_RESPONSE;
+          SendData(_mnisMsg.CreateMessageByte(0));
         }
 
         public void SendMNISControlInterfaceKeepAliveRequest()
         {
           _mnisMsg._opCode = Constants.OpCode.MNIS_CI_KEEP_ALIVE_REQ;
-          SendData(_mnisMsg.CreateMessageByte(0));
           _mnisMsg._respState = Constants.ResponseState.WAITING_FOR_KEEP_ALIVE_RESPONSE;
+          SendData(_mnisMsg.CreateMessageByte(0));
         }
 
         public void SendRSSIRegistrationRequest(ushort port)
         {
           _mnisMsg._opCode = Constants.OpCode.MNIS_CI_RSSI_REG_REQ;
-          SendData(_mnisMsg.CreateMessageByte(port));
           _mnisMsg._respState = Constants.ResponseState.WAITING_FOR_RSSI_REG_RESPONSE;
+          SendData(_mnisMsg.CreateMessageByte(port));
         }
 
         public void SendRSSIDeregistrationRequest(ushort port)
         {
           _mnisMsg._opCode = Constants.OpCode.MNIS_CI_RSSI_DEREG_REQ;
-          SendData(_mnisMsg.CreateMessageByte(port));
           _mnisMsg._respState = Constants.ResponseState.WAITING_FOR_RSSI_DEREG_RESPONSE;
+          SendData(_mnisMsg.CreateMessageByte(port));
         }
        
         /* Events handlers */
