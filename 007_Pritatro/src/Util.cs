@@ -807,8 +807,8 @@ namespace Pritatro
         }
 
         /// <summary>
-        /// Each octet must be one of the listed prefix values, or one or more zeros. The octets are
-        /// checked independently of each other.
+        /// Each octet must be one of the listed prefix values, or one or more zeros. Every octet
+        /// before one below 255 is 255 and every octet after it is zero, so the bits are contiguous.
         /// </summary>
         public static bool ValidMaskIP(string str)
         {
@@ -817,7 +817,7 @@ namespace Pritatro
             {
                 //This regex will ensure that only values like the following are valid: //255.255.248.0 //255.255.255.128 or any other types of valid masks 
                 const string octet = @"(255|254|252|248|240|224|192|128|0+)";
-                Regex ip = new Regex(@"^" + octet + @"\." + octet + @"\." + octet + @"\." + octet + "$");
+                Regex ip = new Regex(@"^(255\.255\.255\." + octet + @"|255\.255\." + octet + @"\.0+|255\." + octet + @"\.0+\.0+|" + octet + @"\.0+\.0+\.0+)$");
                 isMatch = ip.IsMatch(str);
             }
             return isMatch;
@@ -877,10 +877,10 @@ namespace Pritatro
             string val = null;
             try
             {
-                int length = (value.Length/4);
+                int length = (value.Length+3)/4;
                 for(int i=1; i<=length; i++)
                 {
-                    val = value.Substring((i-1)*4,4);
+                    val = value.Substring((i-1)*4,Math.Min(4,value.Length-(i-1)*4));
                     int.Parse(val, NumberStyles.HexNumber);
                 }
                 result = true;
@@ -1173,7 +1173,7 @@ namespace Pritatro
         /// </summary>
         /// <param name="filename">name of executable file</param>
         /// <param name="args">arguments</param>
-        /// <param name="waitForExit">whether to wait for exit code</param>
+        /// <param name="waitForExit">kept for callers: the exit code is always waited for once the output is read</param>
         /// <param name="result">execution result</param>
         /// <returns>exit code of the executable, -1 if not executed</returns>
         public static int ExecuteCommand(string filename, string args, bool waitForExit, out string result)
@@ -1202,21 +1202,22 @@ namespace Pritatro
 
                 // Redirect the error output
                 cmdProc.StartInfo.RedirectStandardError = true;
-                // Standard error is redirected but never read, so it is not part of result.
+                // Standard error is read in the background and dropped, so it is not part of
+                // result and a command that writes much of it is not blocked.
                 cmdProc.StartInfo.StandardErrorEncoding = Encoding.ASCII;
 
                 // Execute the command
                 cmdProc.Start();
+                cmdProc.BeginErrorReadLine();
 
-                // Without the wait, ExitCode is read after ReadToEnd, which blocks until the
-                // process closes its output.
-                if (waitForExit)
-                {
-                    cmdProc.WaitForExit();
-                }
-
+                // The output is read before the wait, so a command that writes more than the pipe
+                // holds is not blocked. The output closes just before the process ends, so
+                // ExitCode is read only after the exit.
                 result = cmdProc.StandardOutput.ReadToEnd();
-                return cmdProc.ExitCode;
+                cmdProc.WaitForExit();
+                int exitCode = cmdProc.ExitCode;
+                cmdProc.Dispose();
+                return exitCode;
             }
             catch (Exception ex)
             {
@@ -1285,10 +1286,10 @@ namespace Pritatro
                 }
             }
 
-            // With sign, the signed degree is shown, e.g. "-33° 30' 0\"". Without it, the degree
-            // is negated and a hemisphere letter is added: "33° 30' 0\" S" for -33.5, while a
-            // positive value shows as negative.
-            string result = (sign ? deg : deg * -1) + "° " + min + "' " + DoubleToStr(sec, 2) + "\"" + nsew;
+            // With sign, a negative value shows its sign before the degree, e.g. "-33° 30' 0\"" and
+            // "-0° 30' 0\"" for -0.5. Without it, the degree is shown unsigned and a hemisphere
+            // letter is added: "33° 30' 0\" S" for -33.5 and "33° 30' 0\" N" for 33.5.
+            string result = (sign && value < 0 ? "-" : string.Empty) + Math.Abs(deg) + "° " + min + "' " + DoubleToStr(sec, 2) + "\"" + nsew;
             return result;
         }
 
@@ -1420,10 +1421,11 @@ namespace Pritatro
             }
 
 
-            // Only minutes carry the sign, so -75250 gives "-001 15.250".
+            // The sign goes before the minutes, so -75250 gives "-001 15.250" and -5000 gives
+            // "-000 05.000".
             if (negTime)
             {
-                min = min * -1;
+                formatTimerString = "-" + formatTimerString;
             }
 
             timeStr = String.Format(formatTimerString, min.ToString("D3"), sec.ToString("D2"), msec.ToString("D3"));
@@ -1464,7 +1466,7 @@ namespace Pritatro
             if (data.Length > 3)
             {
                 // Calculate the voice length
-                int value = (data[1] << 16) + data[2];
+                int value = (data[1] << 8) + data[2];
                 len = value * 2 + 3;
                 if (len <= data.Length)
                 {
