@@ -71,7 +71,7 @@ namespace SiteSurveyBeacon
         {
             _totalTime--;
             _tempInterval--;
-            TickEvent();
+            TickEvent?.Invoke();
             if (_tempInterval == 0)
             {
                 _tempInterval = _interval;
@@ -83,15 +83,15 @@ namespace SiteSurveyBeacon
             if (_totalTime == 0)
             {
                 StopBeacon(null);
-                FinishEvent();
+                FinishEvent?.Invoke();
             }
         }
 
         private void SendBeacon(Object state)
         {
 
-            // The socket is created on first use. If binding fails, this beacon is skipped and the
-            // next interval tries again.
+            // The socket is created on first use. If binding or sending fails, this beacon is
+            // skipped and the next interval tries again.
             if (this.udpClient == null)
             {
                 CreateUdpClient();
@@ -103,7 +103,13 @@ namespace SiteSurveyBeacon
 
             // The port given to the constructor is the destination port on the radio.
             IPEndPoint targetEndpoint = new IPEndPoint(this.ipAddress, int.Parse(this.sourcePort));
-            this.udpClient.Send(BEACON_MESSAGE, BEACON_MESSAGE.Length, targetEndpoint);
+            try
+            {
+                this.udpClient.Send(BEACON_MESSAGE, BEACON_MESSAGE.Length, targetEndpoint);
+            }
+            catch (SocketException)
+            {
+            }
         }
 
         private void CreateUdpClient()

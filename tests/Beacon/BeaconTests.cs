@@ -50,6 +50,17 @@ namespace Tests.Beacon
         }
 
         [Fact]
+        public void BeaconWithoutTickHandlerToAGroupTheRadioSideCannotReachRunsToItsEnd()
+        {
+            Options.Instance = new Options { RadioIP = "127.0.0.1", BindSourcePort = (ushort)FreePort(IPAddress.Parse("127.0.0.2")) };
+            var finished = new ManualResetEvent(false);
+            var beacon = new BeaconCommunication(IPAddress.Parse("192.0.2.7"), "10000");
+            beacon.FinishEvent += () => finished.Set();
+            beacon.StartBeacon(TimeSpan.FromSeconds(2), TimeSpan.FromSeconds(1));
+            Assert.True(finished.WaitOne(5000));
+        }
+
+        [Fact]
         public void SettingsRoundTripAndNeverSavedSettingsGiveDefaults()
         {
             Options.Instance = new Options { RadioIP = "127.0.0.1", BindSourcePort = 10001, CAIGroupID = 127, TalkgroupID = 7, DestinationPort = 10002, DurationSeconds = 10, TimeIntervalSeconds = 2 };
