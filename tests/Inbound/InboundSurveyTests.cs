@@ -5,19 +5,23 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
+using System.Windows.Forms;
 using Garlevik.Lrrp.Model;
 using MnisStandIn;
 using SsInboundController.Controller;
 using SsInboundController.ControllerSSIB;
 using SsInboundController.Model;
+using SsInboundUI.View;
 using Xunit;
 
 namespace Tests.Inbound
 {
     /// <summary>
     /// The inbound survey through SsibController against the MNIS server stand-in, with radio A
-    /// (127.10.11.5, with a fix) and radio B (127.10.11.6, without) on CAI network 127.
+    /// (127.10.11.5, with a fix) and radio B (127.10.11.6, without) on CAI network 127, and the
+    /// program's windows driven through their handlers.
     /// </summary>
     [Collection("Lrrp")]
     public class InboundSurveyTests : IDisposable
@@ -48,6 +52,10 @@ namespace Tests.Inbound
         public void Dispose()
         {
             SsibController.Instance.ClearEvents();
+            // A main window takes the MNIS failure event over: hand it back to the controller.
+            SsibMnisController.Instance.ClearEvents();
+            SsibMnisController.Instance.OnMNISServerFailed += (SsibMnisController.MNISServerFailed)Delegate.CreateDelegate(
+                typeof(SsibMnisController.MNISServerFailed), SsibController.Instance, "MNISServerErrorHandler");
             SsibController.Instance.PerformMnisChanged();
             SsLrrpController.Instance.Disconnect();
             _server.Dispose();
@@ -58,9 +66,17 @@ namespace Tests.Inbound
         {
             for (int i = 0; i < 200 && !condition(); i++)
             {
+                Application.DoEvents();
                 Thread.Sleep(50);
             }
             return condition();
+        }
+
+        private static object Member(object form, string name, params object[] args)
+        {
+            const BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
+            MethodInfo method = form.GetType().GetMethod(name, flags);
+            return method != null ? method.Invoke(form, args) : form.GetType().GetField(name, flags).GetValue(form);
         }
 
         [Fact]
@@ -136,6 +152,50 @@ namespace Tests.Inbound
             int deregistered = log.IndexOf(port + " deregistration: accepted", refused + 1);
             Assert.True(refused > 0 && deregistered > refused, log);
             Assert.True(log.IndexOf(port + " registration: accepted", deregistered) > deregistered, log);
+        }
+
+        [Fact]
+        public void SettingsRefusedOnOkLeaveTheSurveyRadiosAsTheyWere()
+        {
+            SsibController.Instance.SetRadioList(Options.Instance.IndividualListRadios);
+            SsInboundSettings settings = SsInboundSettings.Instance;
+            Member(settings, "RestoreDefaultsLinkLabel_LinkClicked", null, null);
+            ((TextBox)Member(settings, "tbMnisIp")).Text = "127.0.0.1";
+            ((NumericUpDown)Member(settings, "nudLastRadio")).Value = 3;
+            // Every 0:10:00 is not shorter than During 0:10:00, so OK keeps the dialog open.
+            ((NumericUpDown)Member(settings, "nudRSSIEveryM")).Value = 10;
+
+            Member(settings, "OnButtonOkClicked", null, EventArgs.Empty);
+
+            Assert.Equal(DialogResult.None, settings.DialogResult);
+            Assert.Equal(new[] { RadioA, RadioB }, SsibController.Instance.RadioList.Select(r => r.ID));
+        }
+
+        [Fact]
+        public void MainWindowListsATypedRadioOnceAndKeepsStartAfterTheSurvey()
+        {
+            using (var window = new SsInboundMainWindow())
+            {
+                Assert.NotEqual(IntPtr.Zero, window.Handle);
+                var radio = (ComboBox)Member(window, "cbRadio");
+                for (int i = 0; i < 2; i++)
+                {
+                    radio.Text = RadioB.ToString();
+                    Member(window, "btnSample_Click", null, EventArgs.Empty);
+                    Assert.True(WaitFor(() => !SsibController.Instance.ImmediateRequest), "no answer");
+                }
+                Assert.Equal(new object[] { RadioB }, radio.Items.Cast<object>());
+
+                // A countdown tick posted before the survey ended runs after the button is back
+                // to Start.
+                var start = (Control)Member(window, "btnStart");
+                Member(window, "SetStopFunction");
+                Member(window, "StartSurveyTimer");
+                Member(window, "FinishTriggeredReporting", 2);
+                string idle = start.Text;
+                Member(window, "UpdateBtnStartStatus");
+                Assert.Equal(idle, start.Text);
+            }
         }
     }
 }

@@ -8,6 +8,7 @@ using Xunit;
 
 namespace Tests.Inbound
 {
+    [Collection("Lrrp")]
     public class MnisLinkTests
     {
         [Fact]

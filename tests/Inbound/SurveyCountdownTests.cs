@@ -4,6 +4,7 @@ using Xunit;
 
 namespace Tests.Inbound
 {
+    [Collection("Lrrp")]
     public class SurveyCountdownTests
     {
         [Fact]

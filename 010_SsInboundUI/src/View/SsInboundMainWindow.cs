@@ -231,7 +231,7 @@ namespace SsInboundUI.View
                     this.btnSample.CustomStateEnabled = false;
                     if (!this.cbRadio.Items.Contains(Convert.ToInt32(this.cbRadio.Text)))
                     {
-                        this.cbRadio.Items.Add(this.cbRadio.Text);
+                        this.cbRadio.Items.Add(radioId);
                     }
                     this.cbRadio.Enabled = false;
 
@@ -475,9 +475,10 @@ namespace SsInboundUI.View
 
             // Each tick removes one second first, so a 0h 1m 0s survey shows 00:00:59 on the first
             // tick; once the value drops below zero the text stops changing, but the timer keeps
-            // firing until StopSurveyTimer.
+            // firing until StopSurveyTimer. A tick that lands after the button went back to Start
+            // leaves the text alone.
             SurveyTimeDuring = SurveyTimeDuring.Subtract(TimeSpan.FromSeconds(1));
-            if (SurveyTimeDuring.TotalSeconds >= 0)
+            if (SurveyTimeDuring.TotalSeconds >= 0 && FunctionState == BtnFunctionState.Stop)
             {
                 // The leading spaces keep the text clear of the icon, which the designer aligns
                 // MiddleLeft.

@@ -349,9 +349,6 @@ namespace SsInboundUI.View
                
                 
                 new_setting.IndividualListRadios = SetRadioList(new_setting.RadioRangeFormat, new_setting.FirstRadioIndex, new_setting.LastRadioIndex, lvRadio.Items);
-                // The controller gets the list built here, before the colours and ranges are
-                // parsed and before Validate runs.
-                SsInboundController.ControllerSSIB.SsibController.Instance.SetRadioList(new_setting.IndividualListRadios);
 
                 new_setting.IndoorSurvey = cbProcWithoutGPS.Checked;
                 new_setting.Range0Color = btnColor0.BackColor;
@@ -376,10 +373,12 @@ namespace SsInboundUI.View
                 // OK and closes it.
                 DialogResult = System.Windows.Forms.DialogResult.None;
                 new_setting.Validate();
-                // Order matters here. Options.Instance is replaced only after Validate and
-                // SaveSettings both return, so a failed save leaves the live options as they were.
+                // Order matters here. Options.Instance and the controller's radio list are replaced
+                // only after Validate and SaveSettings both return, so a failed save leaves the
+                // live options as they were.
                 new_setting.SaveSettings();
                 SsInboundController.Model.Options.Instance = new_setting;
+                SsInboundController.ControllerSSIB.SsibController.Instance.SetRadioList(new_setting.IndividualListRadios);
                 this.DialogResult = System.Windows.Forms.DialogResult.OK;
 
                 #endregion
