@@ -47,12 +47,12 @@ namespace SsInboundController
         public static string DegreeToDegreeMinSec(double value, bool isLatitude, bool sign)
         {
             // TotalHours: 2degress = TimeSpan.FromHours(2) = 02:00:00
-            TimeSpan t = TimeSpan.FromHours(Math.Abs(value));
+            TimeSpan t = TimeSpan.FromSeconds(Math.Round(Math.Abs(value) * 3600, 2));
 
             int degree = (int) (Math.Sign(value) * Math.Floor(t.TotalHours));
             int min = t.Minutes;
-            // TimeSpan keeps only millisecond precision, so seconds carry at most three decimals
-            // before rounding to two.
+            // Rounded above to the hundredth of a second printed below, so 59.995 seconds carry
+            // into the minutes instead of printing as 60.
             double sec = t.Seconds + t.Milliseconds/1000.0;
 
             string pmstring = string.Empty;
@@ -72,8 +72,9 @@ namespace SsInboundController
             }
             
             // The seconds are rounded to 2 decimals and always printed with '.', whatever the
-            // thread culture.
-            return (sign ? degree : Math.Abs(degree))+ "° " + min + "' " + DoubleToStr(sec, 2) + "\"" + pmstring;
+            // thread culture. The sign is written apart, since a value between -1 and 0 has 0
+            // degrees.
+            return (sign && value < 0 ? "-" : "") + Math.Abs(degree) + "° " + min + "' " + DoubleToStr(sec, 2) + "\"" + pmstring;
         }
 
         /// <summary>

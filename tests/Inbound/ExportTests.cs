@@ -1,5 +1,7 @@
 using System;
+using System.Globalization;
 using System.IO;
+using System.Threading;
 using Garlevik.Lrrp.Model;
 using SsInboundController;
 using SsInboundController.ControllerSSIB;
@@ -59,9 +61,27 @@ namespace Tests.Inbound
 
             string[] csv = File.ReadAllLines(Save(Constants.OUTPUT_FORMAT.CSV, _dir));
             Assert.Equal("Radio ID;Time;Type;Latitude;Longitude;Alt. (m);GPS Conf. Level (%);RSSI (dBm)", csv[0]);
-            Assert.StartsWith("6;", csv[2]);
-            Assert.EndsWith(";TRIGG;59° 30' 0\";-10° 15' 0\";23;68;-107.5", csv[2]);
-            Assert.EndsWith(";IMMED;0° 0' 0\";0° 0' 0\";0;0;-107.5", csv[4]);
+            Assert.StartsWith("6;", csv[1]);
+            Assert.EndsWith(";TRIGG;59° 30' 0\";-10° 15' 0\";23;68;-107.5", csv[1]);
+            Assert.EndsWith(";IMMED;0° 0' 0\";0° 0' 0\";0;0;-107.5", csv[2]);
+        }
+
+        [Fact]
+        public void CoordinatesAndRssiKeepTheirSignAndPoint()
+        {
+            // Just west of the prime meridian the degrees are 0; the sign must stay.
+            Assert.Equal("-0° 15' 0\"", Util.DegreeToDegreeMinSec(-0.25, false, true));
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                var mark = new SampleMark(SampleType.Triggered, 6, -107.5, 59.5, -0.25, 23, 68, "");
+                Assert.Equal("TRIGG,6,59.5,-0.25,23,68,-107.5\r\n", mark.ToString());
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
     }
 }

@@ -9,6 +9,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Garlevik.Lrrp.Model;
+using Garlevik.Mnis.Controller;
 using MnisStandIn;
 using SsInboundController.Controller;
 using SsInboundController.ControllerSSIB;
@@ -195,6 +196,27 @@ namespace Tests.Inbound
                 string idle = start.Text;
                 Member(window, "UpdateBtnStartStatus");
                 Assert.Equal(idle, start.Text);
+            }
+        }
+
+        [Fact]
+        public void AFailureWithNoHandlerLeftStillReachesTheLinkListeners()
+        {
+            var failed = new ManualResetEventSlim();
+            MnisController.MNISServerFailedHandler onFailed = () => failed.Set();
+            SsibController.Instance.Connect("127.0.0.1");
+            // As the window does when it opens, before it subscribes.
+            SsibMnisController.Instance.ClearEvents();
+            MnisController.Instance.MNISFailedHandler += onFailed;
+            try
+            {
+                _server.StopControlLink();
+                Assert.True(failed.Wait(10000), "the failure stopped at the inbound controller");
+                Assert.False(SsibMnisController.Instance.IsConnected || SsibMnisController.Instance.IsRegistered);
+            }
+            finally
+            {
+                MnisController.Instance.MNISFailedHandler -= onFailed;
             }
         }
     }

@@ -100,5 +100,44 @@ namespace Tests.Inbound
                 Options.Instance = saved;
             }
         }
+
+        [Fact]
+        public void TheOptionsFileIsReadBackLineByLine()
+        {
+            Options saved = Options.Instance;
+            string file = Path.Combine(Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath), "Options.xml");
+            try
+            {
+                Options options = Valid();
+                options.IndividualTextBox = "5,70000";
+                options.IndividualListRadios = new ArrayList { 5, 70000 };
+                options.LastRadioIndex = 70000;
+                options.MeasurementSystem = MEASUREMENT_SYSTEM.ENGLISH;
+                options.Range3End = 99;
+                options.IndoorSurvey = true;
+                options.Save();
+                Options.Instance = new Options();
+                Options.Deserialize();
+                Options back = Options.Instance;
+                Assert.Equal(new object[] { "127.0.0.1", (ushort)5000, (ushort)4001, "5,70000", new ArrayList { 5, 70000 },
+                        MEASUREMENT_SYSTEM.ENGLISH, 5, 70000, 10, 20, 99, true },
+                    new object[] { back.MnisIp, back.MnisPort, back.LocationServerPort, back.IndividualTextBox, back.IndividualListRadios,
+                        back.MeasurementSystem, back.FirstRadioIndex, back.LastRadioIndex, back.ReceivingRssiDuringMinutes,
+                        back.ReceivingRssiEverySeconds, back.Range3End, back.IndoorSurvey });
+
+                // An empty list and an empty text box are each written as one self-closing element.
+                options.IndividualTextBox = "";
+                options.IndividualListRadios.Clear();
+                options.Save();
+                Options.Deserialize();
+                Assert.Equal(new object[] { "", new ArrayList(), MEASUREMENT_SYSTEM.ENGLISH, 99, true },
+                    new object[] { back.IndividualTextBox, back.IndividualListRadios, back.MeasurementSystem, back.Range3End, back.IndoorSurvey });
+            }
+            finally
+            {
+                File.Delete(file);
+                Options.Instance = saved;
+            }
+        }
     }
 }

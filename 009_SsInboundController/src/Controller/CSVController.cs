@@ -51,7 +51,9 @@ namespace SsInboundController.Controller
                     sb.Append(";" + String.Format("Alt. ({0})", alt));
                     sb.Append(";GPS Conf. Level (%)");
                     sb.Append(";RSSI (dBm)\r\n");
-                    file.WriteLine(sb.ToString());
+                    // Each line already ends in CRLF, so Write and not WriteLine, which would add an
+                    // empty line.
+                    file.Write(sb.ToString());
                     // Rows go out newest first, walking from the last element back to index 0. An
                     // empty list leaves just the header.
                     for (int i = (marks.Count-1); i >= 0; i--) {
@@ -74,7 +76,7 @@ namespace SsInboundController.Controller
                         sbFile.Append(";" + altitude);
                         sbFile.Append(";" + sample.LevelOfConfidence);
                         sbFile.Append(";" + sample.Rssi + "\r\n");
-                        file.WriteLine(sbFile.ToString());
+                        file.Write(sbFile.ToString());
                     }
                     file.Close();
 

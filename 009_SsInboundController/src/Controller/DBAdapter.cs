@@ -41,6 +41,8 @@ namespace SsInboundController.Controller
             stringBuilder.FailIfMissing = true;
             stringBuilder.Version = 3;
             this._connString = stringBuilder.ConnectionString;
+            // Made before the table, whose failure it logs.
+            _log = new Garlevik.Log();
 
             // The table is created only together with a new file.
             if (!File.Exists(PATH))
@@ -48,7 +50,6 @@ namespace SsInboundController.Controller
                 SQLiteConnection.CreateFile(PATH);
                 CreateTable();
             }
-            _log = new Garlevik.Log();
         }
 
         public static DBAdapter Instance

@@ -99,6 +99,11 @@ namespace SsInboundController.Controller
             }
             catch (Exception exC)
             {
+                // The writer is closed on a failure too, so the partial file is not left open.
+                if (this._gpxWriter != null)
+                {
+                    this._gpxWriter.Close();
+                }
                 throw exC;
             }
             return fileName;

@@ -114,6 +114,11 @@ namespace SsInboundController.Controller
             }
             catch (Exception ex)
             {
+                // The writer is closed on a failure too, so the partial file is not left open.
+                if (_xmlWriter != null)
+                {
+                    _xmlWriter.Close();
+                }
                 throw ex;
             }
             return fileName;

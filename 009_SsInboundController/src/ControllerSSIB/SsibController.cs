@@ -105,11 +105,14 @@ namespace SsInboundController.ControllerSSIB
 
         #region METHODS
         /// <summary>
-        /// The next Instance access builds a new controller, which creates new timers and
-        /// subscribes to MNIS failures again.
+        /// Stops this controller's timers and MNIS failure subscription. The next Instance access
+        /// builds a new controller, which creates new timers and subscribes to MNIS failures again.
         /// </summary>
         public void Release()
         {
+            SsibMnisController.Instance.OnMNISServerFailed -= MNISServerErrorHandler;
+            _workingTimer.Change(-1, -1);
+            _timeoutTimer.Change(-1, -1);
             _instance = null;
         }
 
@@ -199,9 +202,10 @@ namespace SsInboundController.ControllerSSIB
                 }
                 catch (Exception)
                 {
-                    // A failure for one radio ends the loop, so later radios get no request and
-                    // the countdown never starts.
-                    throw;
+                    // A failure for one radio ends the loop, so later radios get no request. It
+                    // is not thrown on: nothing on this thread catches it, and the process would
+                    // end. The countdown still starts, so the survey stops the radios sent to.
+                    break;
                 }
             }
             if (FinishToSendHappened != null)
@@ -233,7 +237,9 @@ namespace SsInboundController.ControllerSSIB
                 }
                 catch (Exception)
                 {
-                    throw;
+                    // As for the requests, a failure ends the loop instead of being thrown on, since
+                    // nothing catches it on the worker or timer thread that runs this loop.
+                    break;
                 }
             }
             if (OnTimeFinished != null)
@@ -415,35 +421,38 @@ namespace SsInboundController.ControllerSSIB
         /// <summary>
         /// Adds missing radios with their events wired and drops radios not in the list. Radios
         /// already present keep their state, and duplicate ids are added once. Every entry must be
-        /// an int, or the foreach cast throws.
+        /// an int, or the foreach cast throws. The changes are made on a copy that then replaces
+        /// the list, so the timer thread walking the list in use never sees it change.
         /// </summary>
         public void SetRadioList(ArrayList rl)
         {
             RadioController cto = null;
+            List<RadioController> radios = new List<RadioController>(RadioList);
             foreach (int val in rl)
             {
-                cto = RadioList.Find(x => x.ID == val);
+                cto = radios.Find(x => x.ID == val);
                 if (cto == null)
                 {
                     cto = new RadioController(val);
                     cto.TriggeredRequest += new RadioController.ActionsDelegate(SendTriggeredRequestCallBack);
                     cto.StopRequest += new RadioController.ActionsDelegate(SendTriggeredStop);
-                    RadioList.Add(cto);
+                    radios.Add(cto);
                 }
                 cto = null;
             }
             // REMOVE RADIOS
-            for (int i = 0; i < RadioList.Count; )
+            for (int i = 0; i < radios.Count; )
             {
-                if (!rl.Contains(RadioList.ElementAt(i).ID))
+                if (!rl.Contains(radios.ElementAt(i).ID))
                 {
-                    RadioList.RemoveAt(i);
+                    radios.RemoveAt(i);
                 }
                 else
                 {
                     i++;
                 }
             }
+            RadioList = radios;
         }
 
         public void FSMRadio(uint id, RadioController.EventsFSM evt)

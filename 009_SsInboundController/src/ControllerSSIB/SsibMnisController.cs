@@ -42,7 +42,8 @@ namespace SsInboundController.ControllerSSIB
 
         #region C_TOR
         /// <summary>
-        /// Each new instance after Release subscribes again to the failure event.
+        /// Each new instance after Release subscribes again to the failure event; Release drops
+        /// the old instance's subscription.
         /// </summary>
         public SsibMnisController()
         {
@@ -175,6 +176,7 @@ namespace SsInboundController.ControllerSSIB
 
         public void Release()
         {
+            MnisController.Instance.MNISFailedHandler -= MNISServerErrorHandler;
             _instance = null;
         }
 
@@ -210,7 +212,7 @@ namespace SsInboundController.ControllerSSIB
             }
         }
 
-        private bool SetupRegPort(UInt16 port)
+        private bool SetupRegPort(UInt16 port, bool retry = true)
         {
             // do it in a try
             try
@@ -224,8 +226,8 @@ namespace SsInboundController.ControllerSSIB
 
                 if (MnisController.Instance.Message._respState == ResponseState.ANSWERED)
                 {
-                    // A successful reply with a rejected status triggers a deregistration, then a
-                    // new registration attempt. This repeats as long as deregistration succeeds.
+                    // A successful reply with a rejected status triggers a deregistration, then
+                    // one new registration attempt.
                     if (CheckRegDeregStatus())
                     {
                         // Recorded only after the registration is confirmed.
@@ -234,9 +236,9 @@ namespace SsInboundController.ControllerSSIB
                     }
                     else
                     {
-                        if(SetupDeregPort(port))
+                        if(retry && SetupDeregPort(port))
                         {
-                            return SetupRegPort(port);
+                            return SetupRegPort(port, false);
                         }
                         return false;
                     }
@@ -303,7 +305,10 @@ namespace SsInboundController.ControllerSSIB
             // Clearing both flags makes the next GeneralConnection reconnect and register.
             _isConnected = false;
             _isRegistered = false;
-            OnMNISServerFailed();
+            if (OnMNISServerFailed != null)
+            {
+                OnMNISServerFailed();
+            }
         }
         #endregion // PRIVATE_METHODS
 

@@ -294,8 +294,7 @@ namespace SsInboundController.Model
         }
         /// <summary>
         /// Replaces Instance only when the file exists and is not empty; otherwise Instance stays
-        /// as it was. Any failure, including a malformed file, is only written to the console, and
-        /// the reader is not closed on that path.
+        /// as it was. Any failure, including a malformed file, is only written to the console.
         /// </summary>
         public static void Load()
         {
@@ -304,15 +303,17 @@ namespace SsInboundController.Model
                 var formatter = new XmlSerializer(typeof(Options));
                 if (File.Exists(Path.Combine(Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath),Resources.OPTIONS_FILE)))
                 {
-                    TextReader fileStream = new StreamReader(Path.Combine(Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath),Resources.OPTIONS_FILE));
-                 
-                    // Peek returns -1 for an empty file; skipping it avoids a deserialization
-                    // error on a zero-length file.
-                    if (fileStream.Peek() != -1)
+                    // Disposed on every path, so a malformed file is not left open.
+                    using (TextReader fileStream = new StreamReader(Path.Combine(Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath),Resources.OPTIONS_FILE)))
                     {
-                        Instance = (Options)formatter.Deserialize(fileStream);
+                        // Peek returns -1 for an empty file; skipping it avoids a deserialization
+                        // error on a zero-length file.
+                        if (fileStream.Peek() != -1)
+                        {
+                            Instance = (Options)formatter.Deserialize(fileStream);
+                        }
+                        fileStream.Close();
                     }
-                    fileStream.Close();
                 }
             }
             catch (Exception ex)
@@ -478,6 +479,8 @@ namespace SsInboundController.Model
                 {
                     TextReader fileStream = new StreamReader(Path.Combine(Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath), Resources.OPTIONS_FILE));
                     StringReader strReader = new StringReader(fileStream.ReadToEnd());
+                    // Closed once read, so a parse error below leaves no file open.
+                    fileStream.Close();
                     strReader.ReadLine(); //XML
                     strReader.ReadLine(); //BEGIN OPTIONS
                     string str = strReader.ReadLine(); //DIGITAL RADIO IP
@@ -505,13 +508,21 @@ namespace SsInboundController.Model
                     str = strReader.ReadLine(); //BIND PORT CHANGED
                     strOfstr = str.Substring(str.IndexOf(">") + 1, str.LastIndexOf("<") - str.IndexOf(">") - 1);
                     Instance.BindPortChanged = Convert.ToBoolean(strOfstr);
-                    str = strReader.ReadLine(); // INDIVIDUAL LIST RADIOS
+                    str = strReader.ReadLine(); // INDIVIDUAL TEXT BOX, then INDIVIDUAL LIST RADIOS
+                    // Save writes the text box before the list, as one self-closing element when
+                    // it is empty, and leaves it out when it is null.
+                    if (str.Contains("<IndividualTextBox"))
+                    {
+                        Instance.IndividualTextBox = str.EndsWith("/>") ? string.Empty : str.Substring(str.IndexOf(">") + 1, str.LastIndexOf("<") - str.IndexOf(">") - 1);
+                        str = strReader.ReadLine(); // INDIVIDUAL LIST RADIOS
+                    }
                     // The list element's opening tag starts within the first few characters of its
                     // line, while a scalar line has its closing '<' much further along. This tells
                     // a present list element apart from a line that already holds the next value.
                     if (str.LastIndexOf("<") < 3) //AVAILABLE TAG
                     {
-                        str = strReader.ReadLine(); //FIRST RADIO VALUE
+                        // An empty list is one self-closing element, which is its own closing tag.
+                        str = str.EndsWith("/>") ? str : strReader.ReadLine(); //FIRST RADIO VALUE
                         Instance.IndividualListRadios = new ArrayList();
                         // Child value lines have their closing tag past column 5; the closing tag
                         // of the list itself does not, which ends the loop. The line after the
@@ -519,9 +530,9 @@ namespace SsInboundController.Model
                         while (str.LastIndexOf("<") > 5)
                         {
                             strOfstr = str.Substring(str.IndexOf(">") + 1, str.LastIndexOf("<") - str.IndexOf(">") - 1);
-                            // Items are added as UInt16, whereas LoadSettings adds Int32, so the
-                            // element type in the list depends on which loader ran.
-                            Instance.IndividualListRadios.Add(Convert.ToUInt16(strOfstr));
+                            // Items are added as Int32, as LoadSettings and the settings window add
+                            // them; radio ids go up to 2^24-1.
+                            Instance.IndividualListRadios.Add(Convert.ToInt32(strOfstr));
                             str = strReader.ReadLine(); //Radio value here
                         }
                         str = strReader.ReadLine(); //MEASUREMENT SYSTEM
@@ -561,10 +572,10 @@ namespace SsInboundController.Model
                     }
                     str = strReader.ReadLine(); // FIRST RADIO INDEX
                     strOfstr = str.Substring(str.IndexOf(">") + 1, str.LastIndexOf("<") - str.IndexOf(">") - 1);
-                    Instance.FirstRadioIndex = Convert.ToUInt16(strOfstr);
+                    Instance.FirstRadioIndex = Convert.ToInt32(strOfstr);
                     str = strReader.ReadLine(); // LAST RADIO INDEX
                     strOfstr = str.Substring(str.IndexOf(">") + 1, str.LastIndexOf("<") - str.IndexOf(">") - 1);
-                    Instance.LastRadioIndex = Convert.ToUInt16(strOfstr);
+                    Instance.LastRadioIndex = Convert.ToInt32(strOfstr);
 
                     str = strReader.ReadLine(); // RECEIVING RSSI DURING HOURS
                     strOfstr = str.Substring(str.IndexOf(">") + 1, str.LastIndexOf("<") - str.IndexOf(">") - 1);

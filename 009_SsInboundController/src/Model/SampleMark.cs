@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 
@@ -71,9 +72,10 @@ namespace SsInboundController.Model {
             sb.Append("," + Util.DoubleToStr(this.Longitude, 10));
             sb.Append("," + Util.DoubleToStr(this.Altitude, 2));
             sb.Append("," + this.LevelOfConfidence);
-            // RSSI uses default double formatting in the current culture, unlike the fields above,
-            // which go through Util.DoubleToStr.
-            sb.Append("," + this.Rssi + "\r\n");
+            // RSSI keeps its default double formatting, but with '.' whatever the thread culture,
+            // like the fields above, which go through Util.DoubleToStr; a decimal comma would add
+            // a field.
+            sb.Append("," + this.Rssi.ToString(CultureInfo.InvariantCulture) + "\r\n");
 
 
             return sb.ToString();
