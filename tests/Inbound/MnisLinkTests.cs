@@ -30,9 +30,12 @@ namespace Tests.Inbound
                 }
 
                 SsibMnisController.Instance.Connect("127.0.0.1", port);
+                MnisController.Instance.SendMNISControlInterfaceVersionQuery();
                 listener.AcceptTcpClient().Close();
                 Assert.True(failed.Wait(10000), "the server closing the link was not reported");
                 Assert.False(SsibMnisController.Instance.IsConnected);
+                // The query sent before the close gets no reply, so it no longer waits for one.
+                Assert.NotEqual(Constants.ResponseState.WAITING_FOR_QUERY_RESPONSE, MnisController.Instance.Message._respState);
             }
             finally
             {

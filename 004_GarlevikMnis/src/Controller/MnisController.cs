@@ -128,6 +128,8 @@ namespace Garlevik.Mnis.Controller
 
         private void MNISServerFailed()
         {
+            // No reply comes on a failed link, so a request still awaiting one stops waiting.
+            _mnisMsg._respState = Constants.ResponseState.WRONG_ANSWER;
             if(MNISFailedHandler != null)
             MNISFailedHandler.Invoke();
         }
