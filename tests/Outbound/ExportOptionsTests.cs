@@ -71,7 +71,7 @@ namespace Tests.Outbound
                 gpx.Descendants("sym").Select(s => string.Join("|", s.Value.Split('|').Skip(4))));
             Assert.Contains("Latitude: -33° 52' 7.68\"", gpx.Descendants("desc").ElementAt(2).Value);
 
-            var csv = File.ReadAllLines(Save(Constants.OUTPUT_FORMAT.CSV)).Where(l => l.Length > 0).ToArray();
+            var csv = File.ReadAllLines(Save(Constants.OUTPUT_FORMAT.CSV));
             Assert.Equal("Time;Type;Latitude;Longitude;Alt. (m);GPS Conf. Level (%);RSSI (dBm)", csv[0].TrimStart('\uFEFF'));
             Assert.Equal("01/02/2026 10:00:02;RSSI;-33° 52' 7.68\";10° 15' 0\";23;68;-112", csv[3]);
             Assert.Equal(6, csv.Length);

@@ -65,9 +65,9 @@ namespace SsOutboundController.Controller
                     labelline.Append(";GPS Conf. Level (%)");
                     labelline.Append(";RSSI (dBm)\r\n");
 
-                    // Rows already end in CRLF and WriteLine adds another, so every line is
-                    // followed by an empty one.
-                    csvFileWriter.WriteLine(labelline.ToString());
+                    // Rows already end in CRLF, so Write and not WriteLine, which would add an
+                    // empty line.
+                    csvFileWriter.Write(labelline.ToString());
 
                     foreach (SampleMark item in marks)
                     {
@@ -89,7 +89,7 @@ namespace SsOutboundController.Controller
                         // The cast truncates toward zero, so -97.8 is written as -97.
                         dataLinesString.Append(";" + (int)item.Rssi + "\r\n");
 
-                        csvFileWriter.WriteLine(dataLinesString.ToString());
+                        csvFileWriter.Write(dataLinesString.ToString());
                     }
                     csvFileWriter.Close();
                 }
