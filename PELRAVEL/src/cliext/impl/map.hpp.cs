@@ -5,7 +5,7 @@ using Microsoft.VisualC.StlClr;
 
 // DICTIONARY
 internal class TreeDictionary
-	: k, IDictionary<string, string> {
+	: StringPairTree, IDictionary<string, string> {
 
 	public TreeDictionary(TreeDictionary right)
 		: base(right) {}
@@ -19,20 +19,20 @@ internal class TreeDictionary
 	public virtual string this[string _Key] {
 		get {
 			GenericPair<PairNode, bool> result = null;
-			this.a(ref result, new GenericPair<string, string>(_Key));
-			// The key is looked up or inserted through a, so reading a missing key adds an entry
+			this.Insert(ref result, new GenericPair<string, string>(_Key));
+			// The key is looked up or inserted through Insert, so reading a missing key adds an entry
 			// with a default value instead of throwing.
 			return result.first._Deleted.second;
 		}
 		set {
 			GenericPair<PairNode, bool> result = null;
-			this.a(ref result, new GenericPair<string, string>(_Key));
+			this.Insert(ref result, new GenericPair<string, string>(_Key));
 			result.first._Deleted.second = value;
 		}
 	}
 
 	int ICollection<KeyValuePair<string, string>>.Count {
-		get { return this.e; }
+		get { return this.size; }
 	}
 
 	bool ICollection<KeyValuePair<string, string>>.IsReadOnly {
@@ -40,12 +40,12 @@ internal class TreeDictionary
 	}
 
 	void ICollection<KeyValuePair<string, string>>.CopyTo(KeyValuePair<string, string>[] array, int arrayIndex) {
-		// Walks backward from the head em, so the last slot filled is arrayIndex and the first is
-		// arrayIndex + e - 1; with e = 3 and arrayIndex = 2, slots 4, 3 and 2 are written in that
+		// Walks backward from the head, so the last slot filled is arrayIndex and the first is
+		// arrayIndex + size - 1; with size = 3 and arrayIndex = 2, slots 4, 3 and 2 are written in that
 		// order.
-		PairNode node = em;
-		// The array must have room for e entries from arrayIndex on; no bounds check is made here.
-		for (int index = this.e - 1; 0 <= index; --index) {
+		PairNode node = head;
+		// The array must have room for size entries from arrayIndex on; no bounds check is made here.
+		for (int index = this.size - 1; 0 <= index; --index) {
 			node = node.Predecessor();
 			GenericPair<string, string> pair = node._Deleted;
 			array[index + arrayIndex] = new KeyValuePair<string, string>(pair.first, pair.second);
@@ -53,19 +53,19 @@ internal class TreeDictionary
 	}
 
 	IEnumerator<KeyValuePair<string, string>> IEnumerable<KeyValuePair<string, string>>.GetEnumerator() {
-		return new PairEnumerator(em.Left);
+		return new PairEnumerator(head.Left);
 	}
 
 	void IDictionary<string, string>.Add(string key, string value) {
 		GenericPair<PairNode, bool> result = null;
-		// If the key already exists, a leaves the existing entry in place and the new value is not
+		// If the key already exists, Insert leaves the existing entry in place and the new value is not
 		// stored, so no exception is thrown for a duplicate key.
-		this.a(ref result, new GenericPair<string, string>(key, value));
+		this.Insert(ref result, new GenericPair<string, string>(key, value));
 	}
 
 	void ICollection<KeyValuePair<string, string>>.Add(KeyValuePair<string, string> item) {
 		GenericPair<PairNode, bool> result = null;
-		this.a(ref result, new GenericPair<string, string>(item.Key, item.Value));
+		this.Insert(ref result, new GenericPair<string, string>(item.Key, item.Value));
 	}
 
 	void ICollection<KeyValuePair<string, string>>.Clear() {
@@ -76,7 +76,7 @@ internal class TreeDictionary
 		GenericPair<string, string> pair = new GenericPair<string, string>(item.Key, item.Value);
 		// Contains compares key and value together, walking every node in order, so it costs time
 		// linear in the count rather than a tree lookup.
-		for (PairNode node = em.Left; node != em; node = node.Successor()) {
+		for (PairNode node = head.Left; node != head; node = node.Successor()) {
 			if (pair.Equals((object)node._Deleted))
 				return true;
 		}
@@ -88,7 +88,7 @@ internal class TreeDictionary
 	}
 
 	bool ICollection<KeyValuePair<string, string>>.Remove(KeyValuePair<string, string> item) {
-		for (PairNode node = em.Left; node != em; node = node.Successor()) {
+		for (PairNode node = head.Left; node != head; node = node.Successor()) {
 			GenericPair<string, string> pair = node._Deleted;
 			// The key and value of the item are dereferenced directly, so a null key or null value
 			// in the item throws here.
@@ -96,7 +96,7 @@ internal class TreeDictionary
 				&& item.Value.Equals((object)pair.second)) {
 				// Returns right after erasing, because the node just removed can no longer be used
 				// to reach its successor.
-				this.b(node);
+				this.EraseNode(node);
 				return true;
 			}
 		}
@@ -108,11 +108,11 @@ internal class TreeDictionary
 			// Keys and Values return fresh copies in key order; later changes to the dictionary do
 			// not show up in them.
 			List<string> keys = new List<string>();
-			PairIterator current = this.p();
+			PairIterator current = this.FirstIterator();
 			while (true) {
 				PairIterator end = default(PairIterator);
-				// The end iterator wraps the head node em, which is never a data node.
-				end.PairNode = em;
+				// The end iterator wraps the head node, which is never a data node.
+				end.PairNode = head;
 				if (current.IsSameNode(ref end))
 					break;
 				keys.Add(current.PairNode._Deleted.first);
@@ -125,10 +125,10 @@ internal class TreeDictionary
 	ICollection<string> IDictionary<string, string>.Values {
 		get {
 			List<string> values = new List<string>();
-			PairIterator current = this.p();
+			PairIterator current = this.FirstIterator();
 			while (true) {
 				PairIterator end = default(PairIterator);
-				end.PairNode = em;
+				end.PairNode = head;
 				if (current.IsSameNode(ref end))
 					break;
 				values.Add(current.PairNode._Deleted.second);
@@ -143,9 +143,9 @@ internal class TreeDictionary
 	}
 
 	bool IDictionary<string, string>.TryGetValue(string key, out string value) {
-		PairIterator found = this.c(key);
+		PairIterator found = this.FindIterator(key);
 		PairIterator end = default(PairIterator);
-		end.PairNode = em;
+		end.PairNode = head;
 		if (found.IsSameNode(ref end)) {
 			// On a miss the out value is null and the result false, without adding an entry,
 			// unlike the indexer.
@@ -170,7 +170,7 @@ internal class TreePairCollection
 	public TreePairCollection() {}
 
 	int ICollection<GenericPair<string, string>>.Count {
-		get { return this.e; }
+		get { return this.size; }
 	}
 
 	bool ICollection<GenericPair<string, string>>.IsReadOnly {
@@ -178,8 +178,8 @@ internal class TreePairCollection
 	}
 
 	void ICollection<GenericPair<string, string>>.CopyTo(GenericPair<string, string>[] array, int arrayIndex) {
-		PairNode node = em;
-		for (int index = this.e - 1; 0 <= index; --index) {
+		PairNode node = head;
+		for (int index = this.size - 1; 0 <= index; --index) {
 			node = node.Predecessor();
 			// Copies the stored pair reference, not a new pair, so the array and the tree share
 			// the same pair objects.
@@ -188,12 +188,12 @@ internal class TreePairCollection
 	}
 
 	IEnumerator<GenericPair<string, string>> IEnumerable<GenericPair<string, string>>.GetEnumerator() {
-		return new TreeEnumerator<string, GenericPair<string, string>>(em.Left);
+		return new TreeEnumerator<string, GenericPair<string, string>>(head.Left);
 	}
 
 	void ICollection<GenericPair<string, string>>.Add(GenericPair<string, string> item) {
 		GenericPair<PairNode, bool> result = null;
-		this.a(ref result, item);
+		this.Insert(ref result, item);
 	}
 
 	void ICollection<GenericPair<string, string>>.Clear() {
@@ -201,7 +201,7 @@ internal class TreePairCollection
 	}
 
 	bool ICollection<GenericPair<string, string>>.Contains(GenericPair<string, string> item) {
-		for (PairNode node = em.Left; node != em; node = node.Successor()) {
+		for (PairNode node = head.Left; node != head; node = node.Successor()) {
 			if (item.Equals((object)node._Deleted))
 				return true;
 		}
@@ -209,11 +209,11 @@ internal class TreePairCollection
 	}
 
 	bool ICollection<GenericPair<string, string>>.Remove(GenericPair<string, string> item) {
-		for (PairNode node = em.Left; node != em; node = node.Successor()) {
+		for (PairNode node = head.Left; node != head; node = node.Successor()) {
 			GenericPair<string, string> pair = node._Deleted;
 			if (item.first.Equals((object)pair.first)
 				&& item.second.Equals((object)pair.second)) {
-				this.b(node);
+				this.EraseNode(node);
 				return true;
 			}
 		}

@@ -6,43 +6,43 @@ namespace cliext.impl
     using Microsoft.VisualC.StlClr.Generic;
 
     /// <summary>
-    /// Ordered string-to-string tree with unique keys. The head node em links to the root
+    /// Ordered string-to-string tree with unique keys. The head node links to the root
     /// (Parent), the smallest element (Left) and the largest (Right); a missing child is a link
-    /// to em. e is the element count.
+    /// to the head. size is the element count.
     /// </summary>
-    internal class k : IBidirectionalContainer<GenericPair<string, string>>, ICloneable, IEnumerable
+    internal class StringPairTree : IBidirectionalContainer<GenericPair<string, string>>, ICloneable, IEnumerable
     {
-        internal PairNode em;
-        internal int e;
+        internal PairNode head;
+        internal int size;
         private readonly BinaryDelegate<string, string, bool> _less = new DelegateComparer().GetPredicate();
 
-        public k()
+        public StringPairTree()
         {
-            em = new PairNode();
-            em.Owner = this;
-            em.Head = em;
-            em.Parent = em;
-            em.Left = em;
-            em.Right = em;
+            head = new PairNode();
+            head.Owner = this;
+            head.Head = head;
+            head.Parent = head;
+            head.Left = head;
+            head.Right = head;
         }
 
-        public k(k right) : this()
+        public StringPairTree(StringPairTree right) : this()
         {
             GenericPair<PairNode, bool> result = null;
-            for (PairNode node = right.em.Left; node != right.em; node = node.Successor())
-                a(ref result, new GenericPair<string, string>(node.Value.first, node.Value.second));
+            for (PairNode node = right.head.Left; node != right.head; node = node.Successor())
+                Insert(ref result, new GenericPair<string, string>(node.Value.first, node.Value.second));
         }
 
         /// <summary>
         /// Inserts value unless its key is present. result holds the node with the key and
         /// whether it was inserted.
         /// </summary>
-        internal void a(ref GenericPair<PairNode, bool> result, GenericPair<string, string> value)
+        internal void Insert(ref GenericPair<PairNode, bool> result, GenericPair<string, string> value)
         {
-            PairNode parent = em;
-            PairNode node = em.Parent;
+            PairNode parent = head;
+            PairNode node = head.Parent;
             bool left = true;
-            while (node != em)
+            while (node != head)
             {
                 parent = node;
                 if (_less(value.first, node.Value.first))
@@ -61,26 +61,26 @@ namespace cliext.impl
                     return;
                 }
             }
-            PairNode added = new PairNode(em, parent, em, em, value, 0);
-            if (parent == em)
+            PairNode added = new PairNode(head, parent, head, head, value, 0);
+            if (parent == head)
             {
-                em.Parent = added;
-                em.Left = added;
-                em.Right = added;
+                head.Parent = added;
+                head.Left = added;
+                head.Right = added;
             }
             else if (left)
             {
                 parent.Left = added;
-                if (parent == em.Left)
-                    em.Left = added;
+                if (parent == head.Left)
+                    head.Left = added;
             }
             else
             {
                 parent.Right = added;
-                if (parent == em.Right)
-                    em.Right = added;
+                if (parent == head.Right)
+                    head.Right = added;
             }
-            ++e;
+            ++size;
             result = new GenericPair<PairNode, bool>(added, true);
         }
 
@@ -88,17 +88,17 @@ namespace cliext.impl
         /// Removes an element node and returns the node after it; the removed node no longer has
         /// a container.
         /// </summary>
-        internal PairNode b(PairNode node)
+        internal PairNode EraseNode(PairNode node)
         {
-            if (node.Owner != null || node.Head != em)
+            if (node.Owner != null || node.Head != head)
                 throw new InvalidOperationException();
             PairNode next = node.Successor();
-            bool wasFirst = em.Left == node;
-            PairNode previous = (em.Right == node && !wasFirst) ? node.Predecessor() : null;
+            bool wasFirst = head.Left == node;
+            PairNode previous = (head.Right == node && !wasFirst) ? node.Predecessor() : null;
 
-            if (node.Left == em)
+            if (node.Left == head)
                 Replace(node, node.Right);
-            else if (node.Right == em)
+            else if (node.Right == head)
                 Replace(node, node.Left);
             else
             {
@@ -114,33 +114,33 @@ namespace cliext.impl
                 next.Left.Parent = next;
             }
             if (wasFirst)
-                em.Left = next;
-            if (em.Right == node)
-                em.Right = previous ?? em;
+                head.Left = next;
+            if (head.Right == node)
+                head.Right = previous ?? head;
             node.Head = null;
-            --e;
+            --size;
             return next;
         }
 
         /// <summary>
-        /// Puts replacement (an element or em) where node hangs from its parent.
+        /// Puts replacement (an element or the head) where node hangs from its parent.
         /// </summary>
         private void Replace(PairNode node, PairNode replacement)
         {
-            if (node.Parent == em)
-                em.Parent = replacement;
+            if (node.Parent == head)
+                head.Parent = replacement;
             else if (node == node.Parent.Left)
                 node.Parent.Left = replacement;
             else
                 node.Parent.Right = replacement;
-            if (replacement != em)
+            if (replacement != head)
                 replacement.Parent = node.Parent;
         }
 
         private PairNode Find(string key)
         {
-            PairNode node = em.Parent;
-            while (node != em)
+            PairNode node = head.Parent;
+            while (node != head)
             {
                 if (_less(key, node.Value.first))
                     node = node.Left;
@@ -149,7 +149,7 @@ namespace cliext.impl
                 else
                     return node;
             }
-            return em;
+            return head;
         }
 
         /// <summary>
@@ -158,21 +158,21 @@ namespace cliext.impl
         public int erase(string key)
         {
             PairNode node = Find(key);
-            if (node == em)
+            if (node == head)
                 return 0;
-            b(node);
+            EraseNode(node);
             return 1;
         }
 
         public int count(string key)
         {
-            return (Find(key) == em) ? 0 : 1;
+            return (Find(key) == head) ? 0 : 1;
         }
 
         /// <summary>
-        /// Iterator on the element with key, or the end iterator on em.
+        /// Iterator on the element with key, or the end iterator on the head.
         /// </summary>
-        internal PairIterator c(string key)
+        internal PairIterator FindIterator(string key)
         {
             return new PairIterator(Find(key));
         }
@@ -180,25 +180,25 @@ namespace cliext.impl
         /// <summary>
         /// Iterator on the first element.
         /// </summary>
-        internal PairIterator p()
+        internal PairIterator FirstIterator()
         {
-            return new PairIterator(em.Left);
+            return new PairIterator(head.Left);
         }
 
         public void clear()
         {
-            while (0 < e)
-                b(em.Left);
+            while (0 < size)
+                EraseNode(head.Left);
         }
 
         public virtual object Clone()
         {
-            return new k(this);
+            return new StringPairTree(this);
         }
 
         IEnumerator IEnumerable.GetEnumerator()
         {
-            return new TreeEnumerator<string, GenericPair<string, string>>(em.Left);
+            return new TreeEnumerator<string, GenericPair<string, string>>(head.Left);
         }
     }
 }
