@@ -7,7 +7,7 @@ using Microsoft.VisualC.StlClr.Generic;
 namespace cliext {
 namespace impl {
 internal class FeaturePropertyListBase
-	: LinkedNodeList, ICollection<PELRAVEL.FeatureProperties>, IEnumerable<PELRAVEL.FeatureProperties> {
+	: FeatureNodeList, ICollection<PELRAVEL.FeatureProperties>, IEnumerable<PELRAVEL.FeatureProperties> {
 	public FeaturePropertyListBase(FeaturePropertyListBase other)
 		: base((IEnumerable<PELRAVEL.FeatureProperties>)other) {
 	}
@@ -16,7 +16,7 @@ internal class FeaturePropertyListBase
 	}
 	int ICollection<PELRAVEL.FeatureProperties>.Count {
 		get {
-			return eq;
+			return size;
 		}
 	}
 	bool ICollection<PELRAVEL.FeatureProperties>.IsReadOnly {
@@ -27,10 +27,10 @@ internal class FeaturePropertyListBase
 	void ICollection<PELRAVEL.FeatureProperties>.CopyTo(PELRAVEL.FeatureProperties[] array, int arrayIndex) {
 		int index;
 		// Walks backward from the head sentinel, filling the array from its last slot down, so the
-		// first node lands at arrayIndex. No bounds check is made; the array must hold eq slots
+		// first node lands at arrayIndex. No bounds check is made; the array must hold size slots
 		// from arrayIndex.
-		FeatureNode node = ep;
-		index = eq - 1;
+		FeatureNode node = head;
+		index = size - 1;
 		if (0 <= index) {
 			do {
 				node = node.PreviousNode();
@@ -39,19 +39,19 @@ internal class FeaturePropertyListBase
 		}
 	}
 	IEnumerator<PELRAVEL.FeatureProperties> IEnumerable<PELRAVEL.FeatureProperties>.GetEnumerator() {
-		return (new ListEnumerator<PELRAVEL.FeatureProperties>(ep.next));
+		return (new ListEnumerator<PELRAVEL.FeatureProperties>(head.next));
 	}
 	void ICollection<PELRAVEL.FeatureProperties>.Add(PELRAVEL.FeatureProperties item) {
 		// Inserting before the sentinel appends to the tail.
-		a(ep, 1, item);
+		InsertNode(head, 1, item);
 	}
 	void ICollection<PELRAVEL.FeatureProperties>.Clear() {
 		clear();
 	}
 	bool ICollection<PELRAVEL.FeatureProperties>.Contains(PELRAVEL.FeatureProperties item) {
-		// The list is circular around the sentinel ep, so the scan ends on returning to it; an
+		// The list is circular around the head sentinel, so the scan ends on returning to it; an
 		// empty list never enters the loop.
-		FeatureNode node;   FeatureNode head = ep;
+		FeatureNode node;   FeatureNode head = this.head;
 		for (node = head.next; node != head; node = node.NextNode())
 			if (item.Equals(node.payload))
 				return (true);
@@ -61,11 +61,11 @@ internal class FeaturePropertyListBase
 	/// Only the first payload that item.Equals matches is unlinked; later duplicates stay.
 	/// </summary>
 	bool ICollection<PELRAVEL.FeatureProperties>.Remove(PELRAVEL.FeatureProperties item) {
-		FeatureNode node;   FeatureNode head = ep;
+		FeatureNode node;   FeatureNode head = this.head;
 		for (node = head.next; node != head; node = node.NextNode())
 			if (item.Equals(node.payload))
 				{
-				b(node);
+				EraseNode(node);
 				return (true);
 				}
 		return (false);

@@ -4,7 +4,7 @@ namespace cliext.impl
     /// Adapts the base list to the generic ICollection and IEnumerable interfaces so it can be used
     /// with standard .NET collection code.
     /// </summary>
-    internal class ProductInfoList : g, System.Collections.Generic.ICollection<PELRAVEL.ProductInfo>, System.Collections.Generic.IEnumerable<PELRAVEL.ProductInfo>
+    internal class ProductInfoList : ProductInfoNodeList, System.Collections.Generic.ICollection<PELRAVEL.ProductInfo>, System.Collections.Generic.IEnumerable<PELRAVEL.ProductInfo>
     {
         public ProductInfoList(ProductInfoList other) : base((System.Collections.Generic.IEnumerable<PELRAVEL.ProductInfo>)other)
         {
@@ -15,13 +15,13 @@ namespace cliext.impl
         }
 
         /// <summary>
-        /// ef is the element count, so this getter costs no walk of the list.
+        /// size is the element count, so this getter costs no walk of the list.
         /// </summary>
         int System.Collections.Generic.ICollection<PELRAVEL.ProductInfo>.Count
         {
             get
             {
-                return ef;
+                return size;
             }
         }
 
@@ -35,15 +35,15 @@ namespace cliext.impl
         }
 
         /// <summary>
-        /// Walks backwards from the head sentinel ee, so the last element lands at arrayIndex +
+        /// Walks backwards from the head sentinel, so the last element lands at arrayIndex +
         /// Count - 1 and the first at arrayIndex; with three items and arrayIndex 2, slots 4, 3, 2
         /// are filled in that order.
         /// </summary>
         void System.Collections.Generic.ICollection<PELRAVEL.ProductInfo>.CopyTo(PELRAVEL.ProductInfo[] array, int arrayIndex)
         {
             int index;
-            ProductInfoNode node = ee;
-            index = ef - 1;
+            ProductInfoNode node = head;
+            index = size - 1;
             // An empty list gives index -1, so nothing is written.
             if (0 <= index)
             {
@@ -59,13 +59,13 @@ namespace cliext.impl
         System.Collections.Generic.IEnumerator<PELRAVEL.ProductInfo> System.Collections.Generic.IEnumerable<PELRAVEL.ProductInfo>.GetEnumerator()
         {
             // Starts at the first real node after the sentinel, not at the sentinel itself.
-            return new Microsoft.VisualC.StlClr.ListEnumerator<PELRAVEL.ProductInfo>((Microsoft.VisualC.StlClr.Generic.INode<PELRAVEL.ProductInfo>)ee.NextLink);
+            return new Microsoft.VisualC.StlClr.ListEnumerator<PELRAVEL.ProductInfo>((Microsoft.VisualC.StlClr.Generic.INode<PELRAVEL.ProductInfo>)head.NextLink);
         }
 
         void System.Collections.Generic.ICollection<PELRAVEL.ProductInfo>.Add(PELRAVEL.ProductInfo item)
         {
             // Inserts one copy of item before the sentinel, which appends it at the tail.
-            this.a(ee, 1, item);
+            this.InsertNode(head, 1, item);
         }
 
         void System.Collections.Generic.ICollection<PELRAVEL.ProductInfo>.Clear()
@@ -77,7 +77,7 @@ namespace cliext.impl
         bool System.Collections.Generic.ICollection<PELRAVEL.ProductInfo>.Contains(PELRAVEL.ProductInfo item)
         {
             ProductInfoNode node;
-            ProductInfoNode head = ee;
+            ProductInfoNode head = this.head;
             node = head.NextLink;
             // The sentinel linking to itself means the list is empty.
             if ((object)node != (object)head)
@@ -91,7 +91,7 @@ namespace cliext.impl
                         return true;
                     }
                     node = node.NextNode();
-                } while ((object)node != (object)ee);
+                } while ((object)node != (object)this.head);
             }
             return false;
         }
@@ -100,7 +100,7 @@ namespace cliext.impl
         bool System.Collections.Generic.ICollection<PELRAVEL.ProductInfo>.Remove(PELRAVEL.ProductInfo item)
         {
             ProductInfoNode node;
-            ProductInfoNode head = ee;
+            ProductInfoNode head = this.head;
             node = head.NextLink;
             if ((object)node != (object)head)
             {
@@ -109,11 +109,11 @@ namespace cliext.impl
                     if (item.Equals((object)node.Payload))
                     {
                         // Only the first matching node is removed; later duplicates stay.
-                        this.b(node);
+                        this.EraseNode(node);
                         return true;
                     }
                     node = node.NextNode();
-                } while ((object)node != (object)ee);
+                } while ((object)node != (object)this.head);
             }
             return false;
         }

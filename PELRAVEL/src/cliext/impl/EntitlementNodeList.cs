@@ -8,81 +8,81 @@ namespace cliext.impl
     using PELRAVEL;
 
     /// <summary>
-    /// Circular list of EntitlementResponse around the head node dw, whose Header is itself;
-    /// dx is the element count.
+    /// Circular list of EntitlementResponse around the head node, whose Header is itself;
+    /// size is the element count.
     /// </summary>
-    internal class NodeListBase : IBidirectionalContainer<EntitlementResponse>, ICloneable, IEnumerable
+    internal class EntitlementNodeList : IBidirectionalContainer<EntitlementResponse>, ICloneable, IEnumerable
     {
-        internal EntitlementNode dw;
-        internal int dx;
+        internal EntitlementNode head;
+        internal int size;
 
-        public NodeListBase()
+        public EntitlementNodeList()
         {
-            dw = new EntitlementNode(this);
-            dw.Header = dw;
-            dw.Next = dw;
-            dw.Previous = dw;
+            head = new EntitlementNode(this);
+            head.Header = head;
+            head.Next = head;
+            head.Previous = head;
         }
 
-        public NodeListBase(IEnumerable<EntitlementResponse> right) : this()
+        public EntitlementNodeList(IEnumerable<EntitlementResponse> right) : this()
         {
             foreach (EntitlementResponse item in right)
-                a(dw, 1, item);
+                InsertNode(head, 1, item);
         }
 
         /// <summary>
         /// Inserts count copies of value before where.
         /// </summary>
-        internal void a(EntitlementNode where, int count, EntitlementResponse value)
+        internal void InsertNode(EntitlementNode where, int count, EntitlementResponse value)
         {
             for (; 0 < count; --count)
             {
                 EntitlementNode node = new EntitlementNode(null);
-                node.Header = dw;
+                node.Header = head;
                 node.Payload = value;
                 node.Next = where;
                 node.Previous = where.Previous;
                 where.Previous.Next = node;
                 where.Previous = node;
-                ++dx;
+                ++size;
             }
         }
 
         /// <summary>
         /// Unlinks an element node and returns the node after it.
         /// </summary>
-        internal EntitlementNode b(EntitlementNode node)
+        internal EntitlementNode EraseNode(EntitlementNode node)
         {
-            if (node == dw || node.Header != dw)
+            if (node == head || node.Header != head)
                 throw new InvalidOperationException();
             EntitlementNode next = node.Next;
             node.Previous.Next = next;
             next.Previous = node.Previous;
             node.Header = null;
-            --dx;
+            --size;
             return next;
         }
 
         public void clear()
         {
-            while (0 < dx)
-                b(dw.Next);
+            while (0 < size)
+                EraseNode(head.Next);
         }
 
         public virtual object Clone()
         {
-            return new NodeListBase(Items());
+            return new EntitlementNodeList(Items());
         }
 
         private IEnumerable<EntitlementResponse> Items()
         {
-            for (EntitlementNode node = dw.Next; node != dw; node = node.Next)
+            for (EntitlementNode node = head.Next; node != head; node = node.Next)
                 yield return node.Payload;
         }
 
         IEnumerator IEnumerable.GetEnumerator()
         {
-            return new ListEnumerator<EntitlementResponse>(dw.Next);
+            return new ListEnumerator<EntitlementResponse>(head.Next);
         }
     }
 }

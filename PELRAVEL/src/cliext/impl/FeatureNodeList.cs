@@ -91,80 +91,80 @@ namespace cliext.impl
     }
 
     /// <summary>
-    /// Circular list of FeatureProperties around the head node ep; eq is the element count.
+    /// Circular list of FeatureProperties around its head node; size is the element count.
     /// </summary>
-    internal class LinkedNodeList : IBidirectionalContainer<FeatureProperties>, ICloneable, IEnumerable
+    internal class FeatureNodeList : IBidirectionalContainer<FeatureProperties>, ICloneable, IEnumerable
     {
-        internal FeatureNode ep;
-        internal int eq;
+        internal FeatureNode head;
+        internal int size;
 
-        public LinkedNodeList()
+        public FeatureNodeList()
         {
-            ep = new FeatureNode(this);
-            ep.head = ep;
-            ep.next = ep;
-            ep.prev = ep;
+            head = new FeatureNode(this);
+            head.head = head;
+            head.next = head;
+            head.prev = head;
         }
 
-        public LinkedNodeList(IEnumerable<FeatureProperties> right) : this()
+        public FeatureNodeList(IEnumerable<FeatureProperties> right) : this()
         {
             foreach (FeatureProperties item in right)
-                a(ep, 1, item);
+                InsertNode(head, 1, item);
         }
 
         /// <summary>
         /// Inserts count copies of value before where.
         /// </summary>
-        internal void a(FeatureNode where, int count, FeatureProperties value)
+        internal void InsertNode(FeatureNode where, int count, FeatureProperties value)
         {
             for (; 0 < count; --count)
             {
                 FeatureNode node = new FeatureNode(null);
-                node.head = ep;
+                node.head = head;
                 node.payload = value;
                 node.next = where;
                 node.prev = where.prev;
                 where.prev.next = node;
                 where.prev = node;
-                ++eq;
+                ++size;
             }
         }
 
         /// <summary>
         /// Unlinks an element node and returns the node after it.
         /// </summary>
-        internal FeatureNode b(FeatureNode node)
+        internal FeatureNode EraseNode(FeatureNode node)
         {
-            if (node == ep || node.head != ep)
+            if (node == head || node.head != head)
                 throw new InvalidOperationException();
             FeatureNode following = node.next;
             node.prev.next = following;
             following.prev = node.prev;
             node.head = null;
-            --eq;
+            --size;
             return following;
         }
 
         public void clear()
         {
-            while (0 < eq)
-                b(ep.next);
+            while (0 < size)
+                EraseNode(head.next);
         }
 
         public virtual object Clone()
         {
-            return new LinkedNodeList(Items());
+            return new FeatureNodeList(Items());
         }
 
         private IEnumerable<FeatureProperties> Items()
         {
-            for (FeatureNode node = ep.next; node != ep; node = node.next)
+            for (FeatureNode node = head.next; node != head; node = node.next)
                 yield return node.payload;
         }
 
         IEnumerator IEnumerable.GetEnumerator()
         {
-            return new ListEnumerator<FeatureProperties>(ep.next);
+            return new ListEnumerator<FeatureProperties>(head.next);
         }
     }
 }

@@ -8,43 +8,43 @@ namespace cliext.impl
     using PELRAVEL;
 
     /// <summary>
-    /// Circular list of ProductInfo around the head node ee, which links to itself when the list
-    /// is empty; ef is the element count.
+    /// Circular list of ProductInfo around the head node, which links to itself when the list
+    /// is empty; size is the element count.
     /// </summary>
-    internal class g : IBidirectionalContainer<ProductInfo>, ICloneable, IEnumerable
+    internal class ProductInfoNodeList : IBidirectionalContainer<ProductInfo>, ICloneable, IEnumerable
     {
-        internal ProductInfoNode ee;
-        internal int ef;
+        internal ProductInfoNode head;
+        internal int size;
 
-        public g()
+        public ProductInfoNodeList()
         {
-            ee = new ProductInfoNode(this);
-            ee.Parent = ee;
-            ee.NextLink = ee;
-            ee.PreviousLink = ee;
+            head = new ProductInfoNode(this);
+            head.Parent = head;
+            head.NextLink = head;
+            head.PreviousLink = head;
         }
 
-        public g(IEnumerable<ProductInfo> right) : this()
+        public ProductInfoNodeList(IEnumerable<ProductInfo> right) : this()
         {
             foreach (ProductInfo item in right)
-                a(ee, 1, item);
+                InsertNode(head, 1, item);
         }
 
         /// <summary>
         /// Inserts count copies of value before where.
         /// </summary>
-        internal void a(ProductInfoNode where, int count, ProductInfo value)
+        internal void InsertNode(ProductInfoNode where, int count, ProductInfo value)
         {
             for (; 0 < count; --count)
             {
                 ProductInfoNode node = new ProductInfoNode(null);
-                node.Parent = ee;
+                node.Parent = head;
                 node.Payload = value;
                 node.NextLink = where;
                 node.PreviousLink = where.PreviousLink;
                 where.PreviousLink.NextLink = node;
                 where.PreviousLink = node;
-                ++ef;
+                ++size;
             }
         }
 
@@ -52,38 +52,38 @@ namespace cliext.impl
         /// Unlinks an element node and returns the node after it. The unlinked node no longer
         /// has a container, so iterators on it become invalid.
         /// </summary>
-        internal ProductInfoNode b(ProductInfoNode node)
+        internal ProductInfoNode EraseNode(ProductInfoNode node)
         {
-            if (node == ee || node.Parent != ee)
+            if (node == head || node.Parent != head)
                 throw new InvalidOperationException();
             ProductInfoNode next = node.NextLink;
             node.PreviousLink.NextLink = next;
             next.PreviousLink = node.PreviousLink;
             node.Parent = null;
-            --ef;
+            --size;
             return next;
         }
 
         public void clear()
         {
-            while (0 < ef)
-                b(ee.NextLink);
+            while (0 < size)
+                EraseNode(head.NextLink);
         }
 
         public virtual object Clone()
         {
-            return new g(Items());
+            return new ProductInfoNodeList(Items());
         }
 
         private IEnumerable<ProductInfo> Items()
         {
-            for (ProductInfoNode node = ee.NextLink; node != ee; node = node.NextLink)
+            for (ProductInfoNode node = head.NextLink; node != head; node = node.NextLink)
                 yield return node.Payload;
         }
 
         IEnumerator IEnumerable.GetEnumerator()
         {
-            return new ListEnumerator<ProductInfo>(ee.NextLink);
+            return new ListEnumerator<ProductInfo>(head.NextLink);
         }
     }
 }
