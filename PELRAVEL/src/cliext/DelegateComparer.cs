@@ -14,10 +14,10 @@ namespace cliext
 	internal BinaryDelegate<string,string,bool> Predicate;
 	internal bool IsReversed;
 
-	public DelegateComparer(BinaryDelegate<string, string, bool> ad)
+	public DelegateComparer(BinaryDelegate<string, string, bool> predicate)
 		{
 		// intialize wrapped delegate
-			this.Predicate = ad;
+			this.Predicate = predicate;
 			this.IsReversed = false;
 		}
 
@@ -45,12 +45,12 @@ namespace cliext
 		, GenericPair<string, string>, bool>(this.Compare));
 		}
 
-	public static string GetFirst(ref GenericPair<string, string> ad)
+	public static string GetFirst(ref GenericPair<string, string> pair)
 		{
-		return (ad.first);
+		return (pair.first);
 		}
 
-	public static void DoNothing(ref GenericPair<string, string> ad)
+	public static void DoNothing(ref GenericPair<string, string> pair)
 		{
 		}
 
@@ -58,9 +58,9 @@ namespace cliext
 	/// Only the first members of the pairs are compared, so two pairs with the same key and
 	/// different values count as equivalent.
 	/// </summary>
-	internal bool Compare(GenericPair<string, string> ad, GenericPair<string, string> ae)
+	internal bool Compare(GenericPair<string, string> left, GenericPair<string, string> right)
 		{	// call wrapped delegate for key
-		return (this.Predicate(ad.first, ae.first));
+		return (this.Predicate(left.first, right.first));
 		}
 	}; //DelegateComparer
 	}

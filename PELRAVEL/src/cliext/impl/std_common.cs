@@ -4,7 +4,7 @@ namespace cliext.impl {
 
     internal class EntitlementResponseCollection:EntitlementNodeList, ICollection<PELRAVEL.EntitlementResponse>, System.Collections.Generic.IEnumerable<PELRAVEL.EntitlementResponse>
     {
-        public EntitlementResponseCollection(EntitlementResponseCollection ab) : base(ab)
+        public EntitlementResponseCollection(EntitlementResponseCollection other) : base(other)
         {
         }
 
@@ -16,14 +16,14 @@ namespace cliext.impl {
         bool ICollection<PELRAVEL.EntitlementResponse>.IsReadOnly { get { return false; } }
 
 
-        void ICollection<PELRAVEL.EntitlementResponse>.CopyTo(PELRAVEL.EntitlementResponse [] ab, int ac)
+        void ICollection<PELRAVEL.EntitlementResponse>.CopyTo(PELRAVEL.EntitlementResponse [] array, int arrayIndex)
         {
-            int ad;
-            EntitlementNode ae = head;
+            int index;
+            EntitlementNode node = head;
             // Walks backward from the head, so the last element lands in the highest slot; with size = 3
-            // and ac = 2 it writes slots 4, 3, then 2.
-            for (ad = size;0 <= --ad; )
-            ab [ad + ac] = (ae = ae.Predecessor()).Payload;
+            // and arrayIndex = 2 it writes slots 4, 3, then 2.
+            for (index = size;0 <= --index; )
+            array [index + arrayIndex] = (node = node.Predecessor()).Payload;
         }
 
         IEnumerator<PELRAVEL.EntitlementResponse> IEnumerable<PELRAVEL.EntitlementResponse>.GetEnumerator()
@@ -32,9 +32,9 @@ namespace cliext.impl {
             return (new Microsoft.VisualC.StlClr.ListEnumerator<PELRAVEL.EntitlementResponse> (head.Next));
         }
 
-        void ICollection<PELRAVEL.EntitlementResponse>.Add(PELRAVEL.EntitlementResponse ab)
+        void ICollection<PELRAVEL.EntitlementResponse>.Add(PELRAVEL.EntitlementResponse item)
         {
-            InsertNode(head, 1, ab);
+            InsertNode(head, 1, item);
         }
 
 
@@ -43,25 +43,25 @@ namespace cliext.impl {
             clear();
         }
 
-        bool ICollection<PELRAVEL.EntitlementResponse>.Contains(PELRAVEL.EntitlementResponse ab)
+        bool ICollection<PELRAVEL.EntitlementResponse>.Contains(PELRAVEL.EntitlementResponse item)
         {
-            EntitlementNode ac, ad;
+            EntitlementNode node, end;
             // The walk stops on returning to the head, so an empty list returns false at once; Equals is
-            // called on ab, so a null ab throws.
-            for (ac = (ad = head).Next; ac != ad; ac = ac.Successor())
-            if (ab.Equals(ac.Payload))
+            // called on item, so a null item throws.
+            for (node = (end = head).Next; node != end; node = node.Successor())
+            if (item.Equals(node.Payload))
             return (true);
             return (false);
         }
 
-        bool System.Collections.Generic.ICollection<PELRAVEL.EntitlementResponse>.Remove(PELRAVEL.EntitlementResponse ab)
+        bool System.Collections.Generic.ICollection<PELRAVEL.EntitlementResponse>.Remove(PELRAVEL.EntitlementResponse item)
         {
-            EntitlementNode ac, ad;
+            EntitlementNode node, end;
             // Only the first matching node is removed; later duplicates stay in the list.
-            for (ac = (ad = head).Next; ac != ad; ac = ac.Successor())
-            if (ab.Equals(ac.Payload))
+            for (node = (end = head).Next; node != end; node = node.Successor())
+            if (item.Equals(node.Payload))
             {
-                EraseNode(ac);
+                EraseNode(node);
                 return (true);
             }
             return (false);
@@ -70,7 +70,7 @@ namespace cliext.impl {
 
     internal class EntitlementResponseCollectionCore:EntitlementResponseCollection
     {
-        public EntitlementResponseCollectionCore(EntitlementResponseCollectionCore ab) : base(ab)
+        public EntitlementResponseCollectionCore(EntitlementResponseCollectionCore other) : base(other)
         {
         }
 
