@@ -22,11 +22,11 @@ namespace cliext
 		}
 
 	/// <summary>
-	/// With no delegate supplied, the default predicate is Module1.a over the two strings.
+	/// With no delegate supplied, the default predicate is StringOrder.Less over the two strings.
 	/// </summary>
 	public DelegateComparer()
 			{
-			this.Predicate = new BinaryDelegate<string, string, bool>(Module1.a);
+			this.Predicate = new BinaryDelegate<string, string, bool>(StringOrder.Less);
 			this.IsReversed = false;
 			}
 

@@ -3,12 +3,12 @@ namespace cliext.impl
     /// <summary>
     /// Default ordering of the string containers.
     /// </summary>
-    internal static class Module1
+    internal static class StringOrder
     {
         /// <summary>
         /// True when left sorts before right (ordinal comparison).
         /// </summary>
-        internal static bool a(string left, string right)
+        internal static bool Less(string left, string right)
         {
             return string.CompareOrdinal(left, right) < 0;
         }
