@@ -8,11 +8,11 @@ namespace cliext
 	/// Read-only bidirectional iterator over line item nodes. Because it is a struct, copies share
 	/// the node reference but move independently, and a default instance has a null node.
 	/// </summary>
-	internal struct LineItemIterator2 : IBidirectionalIterator<PELRAVEL.LineItem>
+	internal struct LineItemConstIterator : IBidirectionalIterator<PELRAVEL.LineItem>
 	{
 		internal cliext.impl.LineItemNode LineItemNode;
 
-		public LineItemIterator2(cliext.impl.LineItemNode node)
+		public LineItemConstIterator(cliext.impl.LineItemNode node)
 		{
 			LineItemNode = node;
 		}
