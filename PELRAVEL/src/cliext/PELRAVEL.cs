@@ -75,7 +75,7 @@ namespace cliext
 
 		public ref PELRAVEL.LineItem get_cref()
 		{
-			return ref LineItemNode._Deleted;
+			return ref LineItemNode.Item;
 		}
 
 		public void prev()
@@ -115,7 +115,7 @@ namespace cliext
 
 		ref PELRAVEL.LineItem IInputIterator<PELRAVEL.LineItem>.get_cref()
 		{
-			return ref LineItemNode._Deleted;
+			return ref LineItemNode.Item;
 		}
 
 		/// <summary>
@@ -680,17 +680,6 @@ namespace cliext.impl
 					return ref this.Value;
 				}
 				throw new InvalidOperationException();
-			}
-		}
-
-		/// <summary>
-		/// The same reference as Item, under the name the map code reads.
-		/// </summary>
-		public ref GenericPair<string, string> _Deleted
-		{
-			get
-			{
-				return ref Item;
 			}
 		}
 

@@ -53,7 +53,7 @@ namespace impl {
 			throw new InvalidOperationException();
 		}
 
-		public virtual ref EntitlementResponse _Deleted {
+		public virtual ref EntitlementResponse Item {
 			get {
 				// The head holds no payload, so reading it through the head or an unlinked node
 				// throws.
@@ -80,7 +80,7 @@ namespace impl {
 		}
 
 		ref EntitlementResponse INode<EntitlementResponse>._Value {
-			get { return ref _Deleted; }
+			get { return ref Item; }
 		}
 	}
 } /* namespace impl */
@@ -138,11 +138,11 @@ namespace impl {
 		}
 
 		public ref EntitlementResponse get_cref() {
-			return ref Node._Deleted;
+			return ref Node.Item;
 		}
 
 		public ref EntitlementResponse get_ref() {
-			return ref Node._Deleted;
+			return ref Node.Item;
 		}
 
 		public void prev() {
@@ -183,11 +183,11 @@ namespace impl {
 		}
 
 		ref EntitlementResponse IInputIterator<EntitlementResponse>.get_cref() {
-			return ref Node._Deleted;
+			return ref Node.Item;
 		}
 
 		ref EntitlementResponse IOutputIterator<EntitlementResponse>.get_ref() {
-			return ref Node._Deleted;
+			return ref Node.Item;
 		}
 
 		void IBidirectionalIterator<EntitlementResponse>.prev() {
@@ -234,7 +234,7 @@ namespace impl {
 		}
 
 		public ref EntitlementResponse get_cref() {
-			return ref Node._Deleted;
+			return ref Node.Item;
 		}
 
 		public void prev() {
@@ -266,7 +266,7 @@ namespace impl {
 		}
 
 		ref EntitlementResponse IInputIterator<EntitlementResponse>.get_cref() {
-			return ref Node._Deleted;
+			return ref Node.Item;
 		}
 
 		ref EntitlementResponse IOutputIterator<EntitlementResponse>.get_ref() {
@@ -317,7 +317,7 @@ namespace impl {
 			throw new InvalidOperationException();
 		}
 
-		public virtual ref LineItem _Deleted {
+		public virtual ref LineItem Item {
 			get {
 				if (this != Header && Header != null)
 					return ref Payload;
@@ -342,7 +342,7 @@ namespace impl {
 		}
 
 		ref LineItem INode<LineItem>._Value {
-			get { return ref _Deleted; }
+			get { return ref Item; }
 		}
 	}
 } /* namespace impl */
@@ -396,11 +396,11 @@ namespace impl {
 		}
 
 		public ref LineItem get_cref() {
-			return ref Node._Deleted;
+			return ref Node.Item;
 		}
 
 		public ref LineItem get_ref() {
-			return ref Node._Deleted;
+			return ref Node.Item;
 		}
 
 		public void prev() {
@@ -437,11 +437,11 @@ namespace impl {
 		}
 
 		ref LineItem IInputIterator<LineItem>.get_cref() {
-			return ref Node._Deleted;
+			return ref Node.Item;
 		}
 
 		ref LineItem IOutputIterator<LineItem>.get_ref() {
-			return ref Node._Deleted;
+			return ref Node.Item;
 		}
 
 		void IBidirectionalIterator<LineItem>.prev() {

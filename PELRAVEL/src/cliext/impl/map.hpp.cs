@@ -22,12 +22,12 @@ internal class TreeDictionary
 			this.Insert(ref result, new GenericPair<string, string>(_Key));
 			// The key is looked up or inserted through Insert, so reading a missing key adds an entry
 			// with a default value instead of throwing.
-			return result.first._Deleted.second;
+			return result.first.Item.second;
 		}
 		set {
 			GenericPair<PairNode, bool> result = null;
 			this.Insert(ref result, new GenericPair<string, string>(_Key));
-			result.first._Deleted.second = value;
+			result.first.Item.second = value;
 		}
 	}
 
@@ -47,7 +47,7 @@ internal class TreeDictionary
 		// The array must have room for size entries from arrayIndex on; no bounds check is made here.
 		for (int index = this.size - 1; 0 <= index; --index) {
 			node = node.Predecessor();
-			GenericPair<string, string> pair = node._Deleted;
+			GenericPair<string, string> pair = node.Item;
 			array[index + arrayIndex] = new KeyValuePair<string, string>(pair.first, pair.second);
 		}
 	}
@@ -77,7 +77,7 @@ internal class TreeDictionary
 		// Contains compares key and value together, walking every node in order, so it costs time
 		// linear in the count rather than a tree lookup.
 		for (PairNode node = head.Left; node != head; node = node.Successor()) {
-			if (pair.Equals((object)node._Deleted))
+			if (pair.Equals((object)node.Item))
 				return true;
 		}
 		return false;
@@ -89,7 +89,7 @@ internal class TreeDictionary
 
 	bool ICollection<KeyValuePair<string, string>>.Remove(KeyValuePair<string, string> item) {
 		for (PairNode node = head.Left; node != head; node = node.Successor()) {
-			GenericPair<string, string> pair = node._Deleted;
+			GenericPair<string, string> pair = node.Item;
 			// The key and value of the item are dereferenced directly, so a null key or null value
 			// in the item throws here.
 			if (item.Key.Equals((object)pair.first)
@@ -115,7 +115,7 @@ internal class TreeDictionary
 				end.PairNode = head;
 				if (current.IsSameNode(ref end))
 					break;
-				keys.Add(current.PairNode._Deleted.first);
+				keys.Add(current.PairNode.Item.first);
 				current = PairIterator.Increment(ref current);
 			}
 			return keys;
@@ -131,7 +131,7 @@ internal class TreeDictionary
 				end.PairNode = head;
 				if (current.IsSameNode(ref end))
 					break;
-				values.Add(current.PairNode._Deleted.second);
+				values.Add(current.PairNode.Item.second);
 				current = PairIterator.Increment(ref current);
 			}
 			return values;
@@ -152,7 +152,7 @@ internal class TreeDictionary
 			value = null;
 			return false;
 		}
-		value = found.PairNode._Deleted.second;
+		value = found.PairNode.Item.second;
 		return true;
 	}
 }
@@ -183,7 +183,7 @@ internal class TreePairCollection
 			node = node.Predecessor();
 			// Copies the stored pair reference, not a new pair, so the array and the tree share
 			// the same pair objects.
-			array[index + arrayIndex] = node._Deleted;
+			array[index + arrayIndex] = node.Item;
 		}
 	}
 
@@ -202,7 +202,7 @@ internal class TreePairCollection
 
 	bool ICollection<GenericPair<string, string>>.Contains(GenericPair<string, string> item) {
 		for (PairNode node = head.Left; node != head; node = node.Successor()) {
-			if (item.Equals((object)node._Deleted))
+			if (item.Equals((object)node.Item))
 				return true;
 		}
 		return false;
@@ -210,7 +210,7 @@ internal class TreePairCollection
 
 	bool ICollection<GenericPair<string, string>>.Remove(GenericPair<string, string> item) {
 		for (PairNode node = head.Left; node != head; node = node.Successor()) {
-			GenericPair<string, string> pair = node._Deleted;
+			GenericPair<string, string> pair = node.Item;
 			if (item.first.Equals((object)pair.first)
 				&& item.second.Equals((object)pair.second)) {
 				this.EraseNode(node);
