@@ -565,9 +565,9 @@ namespace PELRAVEL
 		/// Native members are released only when disposing explicitly. No finalizer calls this with
 		/// false, so native memory is not freed if Dispose is never called.
 		/// </summary>
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (A_0) 
+			if (disposing) 
 			{
 				this.destroyLocalMembers();
 			}
@@ -739,9 +739,9 @@ namespace PELRAVEL
 			return this.queryFeaturesFromFile(filePath, featureInfo, false);
 		}
 
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (A_0) 
+			if (disposing) 
 			{
 				this.destroyLocalMembers();
 			}

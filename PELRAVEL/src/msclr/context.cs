@@ -42,9 +42,9 @@ namespace msclr
 				}
 			}
 
-		protected virtual void Dispose2([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (A_0)
+			if (disposing)
             {
 				this.dispose();
             }
@@ -52,7 +52,7 @@ namespace msclr
 
 		public void Dispose()
         {
-			Dispose2(true);
+			Dispose(true);
 			GC.SuppressFinalize(this);
         }
 		}; // DisposableList
@@ -74,9 +74,9 @@ namespace msclr
 		/// violations, raised while freeing. In practice both branches free the same pointer.
 		/// </summary>
 		[HandleProcessCorruptedStateExceptions]
-		protected unsafe virtual void Dispose3([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected unsafe virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 			{	// perform dispose
-				if (A_0)
+				if (disposing)
 				{
 					Module1.a((void*)mystr);
 			    }
@@ -88,7 +88,7 @@ namespace msclr
 
 		public void Dispose()
         {
-			Dispose3(true);
+			Dispose(true);
 			GC.SuppressFinalize(this);
         }
 
@@ -102,9 +102,9 @@ namespace msclr
 			/// The copy is allocated with StringToHGlobalUni, so it must be released with
 			/// FreeHGlobal. The caller's pointer stays valid only until this object is disposed.
 			/// </summary>
-			public unsafe UnicodeStringMarshaler(char **mystr, string A_0)
+			public unsafe UnicodeStringMarshaler(char **mystr, string value)
 			{
-				System.IntPtr chrstr = System.Runtime.InteropServices.Marshal.StringToHGlobalUni(A_0);
+				System.IntPtr chrstr = System.Runtime.InteropServices.Marshal.StringToHGlobalUni(value);
 				this.str = chrstr;
 				*mystr = (char*)this.str.ToPointer();
 			}
@@ -124,9 +124,9 @@ namespace msclr
 			}
 
 		[HandleProcessCorruptedStateExceptions]
-		protected virtual void Dispose4([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 			{	// perform dispose
-				if (A_0)
+				if (disposing)
 				{
 					this.dispose();
 			    }
@@ -138,7 +138,7 @@ namespace msclr
 
 		public void Dispose()
         {
-			Dispose4(true);
+			Dispose(true);
 			GC.SuppressFinalize(this);
         }
 
