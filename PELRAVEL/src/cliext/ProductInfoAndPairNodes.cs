@@ -38,16 +38,7 @@ namespace cliext
 		public object container()
 		{
 			cliext.impl.LineItemNode node = LineItemNode;
-			IBidirectionalContainer<PELRAVEL.LineItem> result;
-			if (node != null)
-			{
-				result = node.container();
-			}
-			else
-			{
-				result = null;
-			}
-			return result;
+			return (node == null) ? null : node.container();
 		}
 
 		/// <summary>
@@ -163,16 +154,7 @@ namespace cliext.impl
 		public IBidirectionalContainer<PELRAVEL.ProductInfo> container()
 		{
 			ProductInfoNode parent = this.Parent;
-			IBidirectionalContainer<PELRAVEL.ProductInfo> result;
-			if (parent != null)
-			{
-				result = parent.Owner;
-			}
-			else
-			{
-				result = null;
-			}
-			return result;
+			return (parent == null) ? null : parent.Owner;
 		}
 
 		public bool is_head()
@@ -300,16 +282,7 @@ namespace cliext
 		public object container()
 		{
 			cliext.impl.ProductInfoNode node = ProductInfoNode;
-			IBidirectionalContainer<PELRAVEL.ProductInfo> result;
-			if (node != null)
-			{
-				result = node.container();
-			}
-			else
-			{
-				result = null;
-			}
-			return result;
+			return (node == null) ? null : node.container();
 		}
 
 		public void next()
@@ -428,16 +401,7 @@ namespace cliext
 		public object container()
 		{
 			cliext.impl.ProductInfoNode node = ProductInfoConstNode;
-			IBidirectionalContainer<PELRAVEL.ProductInfo> result;
-			if (node != null)
-			{
-				result = node.container();
-			}
-			else
-			{
-				result = null;
-			}
-			return result;
+			return (node == null) ? null : node.container();
 		}
 
 		public void next()
@@ -555,16 +519,7 @@ namespace cliext.impl
 		public IBidirectionalContainer<GenericPair<string, string>> container()
 		{
 			PairNode head = this.Head;
-			IBidirectionalContainer<GenericPair<string, string>> result;
-			if (head != null)
-			{
-				result = head.Owner;
-			}
-			else
-			{
-				result = null;
-			}
-			return result;
+			return (head == null) ? null : head.Owner;
 		}
 
 		public bool is_head()
@@ -810,16 +765,7 @@ namespace cliext
 		public object container()
 		{
 			cliext.impl.PairNode node = PairNode;
-			IBidirectionalContainer<GenericPair<string, string>> result;
-			if (node != null)
-			{
-				result = node.container();
-			}
-			else
-			{
-				result = null;
-			}
-			return result;
+			return (node == null) ? null : node.container();
 		}
 
 		public void next()
@@ -972,16 +918,7 @@ namespace cliext
 		public object container()
 		{
 			cliext.impl.PairNode node = PairConstNode;
-			IBidirectionalContainer<GenericPair<string, string>> result;
-			if (node != null)
-			{
-				result = node.container();
-			}
-			else
-			{
-				result = null;
-			}
-			return result;
+			return (node == null) ? null : node.container();
 		}
 
 		public void next()
