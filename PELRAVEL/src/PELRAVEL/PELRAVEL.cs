@@ -621,7 +621,7 @@ namespace PELRAVEL
 				Module1.b((void *)this.commonClientLicensing);
 			}
 
-			((IDisposable)this.cllConverter).Dispose();
+			this.cllConverter.Dispose();
 		}
 
 		/// <summary>

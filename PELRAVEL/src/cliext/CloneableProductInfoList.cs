@@ -2,7 +2,7 @@ namespace cliext
 {
     internal class CloneableProductInfoList : cliext.impl.ProductInfoListDerived
     {
-        public CloneableProductInfoList(CloneableProductInfoList x) : base((cliext.impl.ProductInfoListDerived)x)
+        public CloneableProductInfoList(CloneableProductInfoList x) : base(x)
         {
         }
 

@@ -9,7 +9,7 @@ namespace impl {
 internal class FeaturePropertyListBase
 	: FeatureNodeList, ICollection<PELRAVEL.FeatureProperties>, IEnumerable<PELRAVEL.FeatureProperties> {
 	public FeaturePropertyListBase(FeaturePropertyListBase other)
-		: base((IEnumerable<PELRAVEL.FeatureProperties>)other) {
+		: base(other) {
 	}
 	public FeaturePropertyListBase()
 		: base() {

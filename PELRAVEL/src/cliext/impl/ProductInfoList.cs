@@ -6,7 +6,7 @@ namespace cliext.impl
     /// </summary>
     internal class ProductInfoList : ProductInfoNodeList, System.Collections.Generic.ICollection<PELRAVEL.ProductInfo>, System.Collections.Generic.IEnumerable<PELRAVEL.ProductInfo>
     {
-        public ProductInfoList(ProductInfoList other) : base((System.Collections.Generic.IEnumerable<PELRAVEL.ProductInfo>)other)
+        public ProductInfoList(ProductInfoList other) : base(other)
         {
         }
 
@@ -59,7 +59,7 @@ namespace cliext.impl
         System.Collections.Generic.IEnumerator<PELRAVEL.ProductInfo> System.Collections.Generic.IEnumerable<PELRAVEL.ProductInfo>.GetEnumerator()
         {
             // Starts at the first real node after the sentinel, not at the sentinel itself.
-            return new Microsoft.VisualC.StlClr.ListEnumerator<PELRAVEL.ProductInfo>((Microsoft.VisualC.StlClr.Generic.INode<PELRAVEL.ProductInfo>)head.NextLink);
+            return new Microsoft.VisualC.StlClr.ListEnumerator<PELRAVEL.ProductInfo>(head.NextLink);
         }
 
         void System.Collections.Generic.ICollection<PELRAVEL.ProductInfo>.Add(PELRAVEL.ProductInfo item)
@@ -80,18 +80,18 @@ namespace cliext.impl
             ProductInfoNode head = this.head;
             node = head.NextLink;
             // The sentinel linking to itself means the list is empty.
-            if ((object)node != (object)head)
+            if (node != head)
             {
                 do
                 {
                     // item.Equals is called on the argument, so a null item throws once the list
                     // has elements.
-                    if (item.Equals((object)node.Payload))
+                    if (item.Equals(node.Payload))
                     {
                         return true;
                     }
                     node = node.NextNode();
-                } while ((object)node != (object)this.head);
+                } while (node != this.head);
             }
             return false;
         }
@@ -102,18 +102,18 @@ namespace cliext.impl
             ProductInfoNode node;
             ProductInfoNode head = this.head;
             node = head.NextLink;
-            if ((object)node != (object)head)
+            if (node != head)
             {
                 do
                 {
-                    if (item.Equals((object)node.Payload))
+                    if (item.Equals(node.Payload))
                     {
                         // Only the first matching node is removed; later duplicates stay.
                         this.EraseNode(node);
                         return true;
                     }
                     node = node.NextNode();
-                } while ((object)node != (object)this.head);
+                } while (node != this.head);
             }
             return false;
         }
@@ -121,7 +121,7 @@ namespace cliext.impl
 
     internal class ProductInfoListDerived : ProductInfoList
     {
-        public ProductInfoListDerived(ProductInfoListDerived other) : base((ProductInfoList)other)
+        public ProductInfoListDerived(ProductInfoListDerived other) : base(other)
         {
         }
 
