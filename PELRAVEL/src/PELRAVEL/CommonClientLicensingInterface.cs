@@ -3,8 +3,8 @@ using System;
 namespace PELRAVEL
 {
 	/// <summary>
-	/// The calls added to the converted wrapper: creating the native client, offline licence
-	/// files, feature queries and entitlement lookup, each through the converter.
+	/// Creating the native client, offline licence files, feature queries and entitlement lookup,
+	/// each through the converter.
 	/// </summary>
 	public partial class CommonClientLicensingInterface
 	{
