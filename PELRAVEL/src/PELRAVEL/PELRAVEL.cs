@@ -630,10 +630,10 @@ namespace PELRAVEL
 		/// </summary>
 		public unsafe DeviceResponse activateDevice(DeviceRequest devRequest, int borrowInterval)
 		{
-			uint mIVec = (uint)borrowInterval;
+			uint interval = (uint)borrowInterval;
 			CLL.f * devRsp;
 			CLL.g * reqBuf = cllConverter.convertC(devRequest);
-			devRsp = Module1.a(this.commonClientLicensing, reqBuf, mIVec);
+			devRsp = Module1.a(this.commonClientLicensing, reqBuf, interval);
 			return cllConverter.convertCLR(devRsp);
 		}
 
