@@ -31,7 +31,7 @@ namespace Garlevik.Mnis.Model
     {
       // The layout is chosen by _opCode, so it must be set before calling. The port is written
       // only into the RSSI register and deregister frames.
-      byte[] cmdMagsg;
+      byte[] frame;
 
       switch (_opCode)
 	    {
@@ -40,84 +40,84 @@ namespace Garlevik.Mnis.Model
         {
           // This frame is 11 bytes. It holds length 9 (11 minus the two length bytes), the opcode,
           // the sequence at 3..6, the current version at 7..8 and the oldest version at 9..10.
-          cmdMagsg = new byte[11];
+          frame = new byte[11];
 
-          cmdMagsg[0] = 0;
-          cmdMagsg[1] = 9;
-          cmdMagsg[2] = (byte)_opCode;
+          frame[0] = 0;
+          frame[1] = 9;
+          frame[2] = (byte)_opCode;
 
           byte[] seqByte = BitConverter.GetBytes(_seqNumber);
           // BitConverter gives host order, and reversing yields big-endian on a little-endian
           // host. For example, sequence 1 becomes 00 00 00 01.
           Array.Reverse(seqByte, 0, 4);
-          Array.Copy(seqByte, 0, cmdMagsg, 3, 4);
+          Array.Copy(seqByte, 0, frame, 3, 4);
 
           byte[] curversionByte = BitConverter.GetBytes((short)Constants.CurrentControlInterfaceVersion);
           Array.Reverse(curversionByte, 0, 2);
-          Array.Copy(curversionByte, 0, cmdMagsg, 7, 2);
+          Array.Copy(curversionByte, 0, frame, 7, 2);
           
           byte[] oldversionByte = BitConverter.GetBytes((short)Constants.OldestControlInterfaceVersion);
           Array.Reverse(oldversionByte, 0, 2);
-          Array.Copy(oldversionByte, 0, cmdMagsg, 9, 2);
+          Array.Copy(oldversionByte, 0, frame, 9, 2);
           
         }
           break;
         case (Constants.OpCode.MNIS_CI_KEEP_ALIVE_REQ) :
         {
           // Keep-alive carries no sequence number, so length 1 covers only the opcode.
-          cmdMagsg = new byte[3];
+          frame = new byte[3];
 
-          cmdMagsg[0] = 0;
-          cmdMagsg[1] = 1;
-          cmdMagsg[2] = (byte)_opCode;
+          frame[0] = 0;
+          frame[1] = 1;
+          frame[2] = (byte)_opCode;
          
         }
           break;
          
         case (Constants.OpCode.MNIS_CI_RSSI_REG_REQ) :
         {
-          cmdMagsg = new byte[9];
+          frame = new byte[9];
 
-          cmdMagsg[0] = 0;
-          cmdMagsg[1] = 7;
-          cmdMagsg[2] = (byte)_opCode;
+          frame[0] = 0;
+          frame[1] = 7;
+          frame[2] = (byte)_opCode;
           
           byte[] seqByte = BitConverter.GetBytes(_seqNumber);
           Array.Reverse(seqByte, 0, 4);
-          Array.Copy(seqByte, 0, cmdMagsg, 3, 4);
+          Array.Copy(seqByte, 0, frame, 3, 4);
           
           // Port 4001 (0x0FA1) is sent as bytes 0F A1 at offsets 7 and 8.
           byte[] lrrpPort = BitConverter.GetBytes(port);
           Array.Reverse(lrrpPort, 0, 2);
-          Array.Copy(lrrpPort, 0, cmdMagsg, 7, 2);
+          Array.Copy(lrrpPort, 0, frame, 7, 2);
          
         }
           break;
         case (Constants.OpCode.MNIS_CI_RSSI_DEREG_REQ) :
         {
-          cmdMagsg = new byte[9];
+          frame = new byte[9];
 
-          cmdMagsg[0] = 0;
-          cmdMagsg[1] = 7;
-          cmdMagsg[2] = (byte)_opCode;
+          frame[0] = 0;
+          frame[1] = 7;
+          frame[2] = (byte)_opCode;
           
           byte[] seqByte = BitConverter.GetBytes(_seqNumber);
           Array.Reverse(seqByte, 0, 4);
-          Array.Copy(seqByte, 0, cmdMagsg, 3, 4);
+          Array.Copy(seqByte, 0, frame, 3, 4);
           
           
           byte[] lrrpPort = BitConverter.GetBytes(port);
           Array.Reverse(lrrpPort, 0, 2);
-          Array.Copy(lrrpPort, 0, cmdMagsg, 7, 2);
+          Array.Copy(lrrpPort, 0, frame, 7, 2);
          
         }
           break;
         default:
           // Any other opcode yields 50 zero bytes rather than an exception.
-          cmdMagsg = new byte[50];
+          frame = new byte[50];
           break;
       }
-      return cmdMagsg;
+      return frame;
     }
 
     /// <summary>
