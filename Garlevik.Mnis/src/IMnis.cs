@@ -8,7 +8,7 @@ namespace Garlevik.Mnis
     public interface IMnis
     {
         void Connect(String ip, int port);
-        void Disconnnect();
-        void SendData(String cmmd);
+        void Disconnect();
+        void SendData(String cmd);
     }
 }

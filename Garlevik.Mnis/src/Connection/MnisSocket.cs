@@ -52,15 +52,15 @@ namespace Garlevik.Mnis.Connection
               }
             }
 
-            public Boolean SendData(byte[] cmmd)
+            public Boolean SendData(byte[] cmd)
             {
               try
               {
                   // A null command or a closed connection sends nothing and raises no error. The
                   // return value is always false.
-                  if (cmmd != null && _tcpSocket.Connected)
+                  if (cmd != null && _tcpSocket.Connected)
                   {
-                      _stream.Write(cmmd, 0, cmmd.Length);
+                      _stream.Write(cmd, 0, cmd.Length);
                   }
               }
               catch (Exception)

@@ -75,9 +75,9 @@ namespace Garlevik.Mnis.Controller
             }
         }
 
-        public void SendData(byte[] cmmd) 
+        public void SendData(byte[] cmd) 
          {
-           _socket.SendData(cmmd);
+           _socket.SendData(cmd);
          }
         
         public void Disconnect()
