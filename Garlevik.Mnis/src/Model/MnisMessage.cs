@@ -52,11 +52,11 @@ namespace Garlevik.Mnis.Model
           Array.Reverse(seqByte, 0, 4);
           Array.Copy(seqByte, 0, frame, 3, 4);
 
-          byte[] curversionByte = BitConverter.GetBytes((short)Constants.CurrentControlInterfaceVersion);
+          byte[] curversionByte = BitConverter.GetBytes(Constants.CurrentControlInterfaceVersion);
           Array.Reverse(curversionByte, 0, 2);
           Array.Copy(curversionByte, 0, frame, 7, 2);
           
-          byte[] oldversionByte = BitConverter.GetBytes((short)Constants.OldestControlInterfaceVersion);
+          byte[] oldversionByte = BitConverter.GetBytes(Constants.OldestControlInterfaceVersion);
           Array.Reverse(oldversionByte, 0, 2);
           Array.Copy(oldversionByte, 0, frame, 9, 2);
           
