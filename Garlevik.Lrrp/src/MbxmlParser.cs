@@ -312,12 +312,12 @@ namespace Garlevik.Lrrp
                                 {
                                     if (mbxml[index] != 1)
                                     {
-                                        throw new MbXmlParserException(-487);
+                                        throw new MbXmlParserException((int)Constants.ErrorType.NoUnitLocation);
                                     }
                                 }
                                 catch (Exception)
                                 {
-                                    throw new MbXmlParserException(-487);
+                                    throw new MbXmlParserException((int)Constants.ErrorType.NoUnitLocation);
                                 }
                             }
                             break;
@@ -731,12 +731,12 @@ namespace Garlevik.Lrrp
                                 {
                                     if (mbxml[index] != 1)
                                     {
-                                        throw new MbXmlParserException(-487);
+                                        throw new MbXmlParserException((int)Constants.ErrorType.NoUnitLocation);
                                     }
                                 }
                                 catch (Exception)
                                 {
-                                    throw new MbXmlParserException(-487);
+                                    throw new MbXmlParserException((int)Constants.ErrorType.NoUnitLocation);
                                 }
                             }
                             break;
