@@ -264,7 +264,7 @@ namespace Garlevik.Lrrp
                 {
                     var getValueNoOfBytes = mbxml[index++];
                     immediateReport.RequestID = 0;
-                    for (var i = 0; i < (long)getValueNoOfBytes; i++)
+                    for (var i = 0; i < getValueNoOfBytes; i++)
                     {
                         immediateReport.RequestID <<= 8;
                         immediateReport.RequestID |= mbxml[index];
@@ -419,8 +419,8 @@ namespace Garlevik.Lrrp
             messageLon = isSign ? (~templon + 1L) : messageLon;
             #endregion message lat decode
 
-            immediateReport.Latitude = (double)((double)messageLat * 90 / (Math.Pow(2, 31)));
-            immediateReport.Longitude = (double)((double)messageLon * 360 / (Math.Pow(2, 32)));
+            immediateReport.Latitude = (double)messageLat * 90 / (Math.Pow(2, 31));
+            immediateReport.Longitude = (double)messageLon * 360 / (Math.Pow(2, 32));
 
             if (isSign == true)
                 immediateReport.Longitude *= -1;
@@ -581,8 +581,8 @@ namespace Garlevik.Lrrp
             messageLon = isSign ? (~templon + 1L) : messageLon;
             #endregion message lat decode
 
-            TriggeredReport.Latitude = (double)((double)messageLat * 90 / (Math.Pow(2, 31)));
-            TriggeredReport.Longitude = (double)((double)messageLon * 360 / (Math.Pow(2, 32)));
+            TriggeredReport.Latitude = (double)messageLat * 90 / (Math.Pow(2, 31));
+            TriggeredReport.Longitude = (double)messageLon * 360 / (Math.Pow(2, 32));
 
             if (isSign == true)
                 TriggeredReport.Longitude *= -1;
@@ -700,7 +700,7 @@ namespace Garlevik.Lrrp
                 {
                     var getValueNoOfBytes = mbxml[index++];
                     TriggeredReport.RequestID = 0;
-                    for (var i = 0; i < (long)getValueNoOfBytes; i++)
+                    for (var i = 0; i < getValueNoOfBytes; i++)
                     {
                         TriggeredReport.RequestID <<= 8;
                         TriggeredReport.RequestID |= mbxml[index];
@@ -792,7 +792,7 @@ namespace Garlevik.Lrrp
                 {
                     var getValueNoOfBytes = mbxml[index++];
                     ansReport.RequestID = 0;
-                    for (var i = 0; i < (long)getValueNoOfBytes; i++)
+                    for (var i = 0; i < getValueNoOfBytes; i++)
                     {
                         ansReport.RequestID <<= 8;
                         ansReport.RequestID |= mbxml[index];
@@ -839,7 +839,7 @@ namespace Garlevik.Lrrp
                 {
                     var getValueNoOfBytes = mbxml[index++];
                     ansReport.RequestID = 0;
-                    for (var i = 0; i < (long)getValueNoOfBytes; i++)
+                    for (var i = 0; i < getValueNoOfBytes; i++)
                     {
                         ansReport.RequestID <<= 8;
                         ansReport.RequestID |= mbxml[index];

@@ -99,7 +99,7 @@ namespace Garlevik.Lrrp
             {
                 if (octetCounter == 0)
                 {
-                    isNegative = BitField(buf[index], 6, 6) == 0x01 ? true : false;
+                    isNegative = BitField(buf[index], 6, 6) == 0x01;
                     bitRight = 5;
                 }
                 else
