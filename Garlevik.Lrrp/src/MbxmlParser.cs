@@ -251,20 +251,20 @@ namespace Garlevik.Lrrp
             {
                 immediateReport = new LrrpImmediateReport();
                 uint index = 0;
-                ulong wspHeaderLen = 0;
+                ulong token = 0;
                 ulong subtype = 0;
-                ulong getValue = 0;
-                index += Util.UintvarToUint(mbxml, index, out wspHeaderLen);
-                immediateReport.DocumentId = wspHeaderLen;
-                index += Util.UintvarToUint(mbxml, index, out getValue); //now data start
-                getValue = (ulong)mbxml.Length - 2; //mbxml even contain WSP header of data length 2byte
-                wspHeaderLen = 0;
-                index += Util.UintvarToUint(mbxml, index, out wspHeaderLen);
-                if (wspHeaderLen == 34)//if it is a reported document
+                ulong dataLength = 0;
+                index += Util.UintvarToUint(mbxml, index, out token);
+                immediateReport.DocumentId = token;
+                index += Util.UintvarToUint(mbxml, index, out dataLength); //now data start
+                dataLength = (ulong)mbxml.Length - 2; //mbxml even contain WSP header of data length 2byte
+                token = 0;
+                index += Util.UintvarToUint(mbxml, index, out token);
+                if (token == 34)//if it is a reported document
                 {
-                    var getValueNoOfBytes = mbxml[index++];
+                    var requestIdLength = mbxml[index++];
                     immediateReport.RequestID = 0;
-                    for (var i = 0; i < getValueNoOfBytes; i++)
+                    for (var i = 0; i < requestIdLength; i++)
                     {
                         immediateReport.RequestID <<= 8;
                         immediateReport.RequestID |= mbxml[index];
@@ -283,13 +283,13 @@ namespace Garlevik.Lrrp
                         immediateReport.IPV4Address = ipv4Address;
                         index += 4;
                     }
-                    if (index >= getValue + 2)
+                    if (index >= dataLength + 2)
                     {
                         throw new MbXmlParserException(-492);
                     }
                 }
 
-                while (index < getValue + 2)
+                while (index < dataLength + 2)
                 {
                     subtype = mbxml[index++];
                     switch (subtype)
@@ -686,21 +686,21 @@ namespace Garlevik.Lrrp
             {
                 TriggeredReport = new LrrpTriggeredReport();
                 uint index = 0;
-                ulong wspHeaderLen = 0;
+                ulong token = 0;
                 ulong subtype = 0;
-                ulong getValue = 0;
+                ulong dataLength = 0;
 
-                index += Util.UintvarToUint(mbxml, index, out wspHeaderLen);
-                TriggeredReport.DocumentId = wspHeaderLen;
-                index += Util.UintvarToUint(mbxml, index, out getValue); //now data start
-                getValue = (ulong)mbxml.Length - 2; //mbxml even contain WSP header of data length 2byte
-                wspHeaderLen = 0;
-                index += Util.UintvarToUint(mbxml, index, out wspHeaderLen);
-                if (wspHeaderLen == 34)//if it is a reported document
+                index += Util.UintvarToUint(mbxml, index, out token);
+                TriggeredReport.DocumentId = token;
+                index += Util.UintvarToUint(mbxml, index, out dataLength); //now data start
+                dataLength = (ulong)mbxml.Length - 2; //mbxml even contain WSP header of data length 2byte
+                token = 0;
+                index += Util.UintvarToUint(mbxml, index, out token);
+                if (token == 34)//if it is a reported document
                 {
-                    var getValueNoOfBytes = mbxml[index++];
+                    var requestIdLength = mbxml[index++];
                     TriggeredReport.RequestID = 0;
-                    for (var i = 0; i < getValueNoOfBytes; i++)
+                    for (var i = 0; i < requestIdLength; i++)
                     {
                         TriggeredReport.RequestID <<= 8;
                         TriggeredReport.RequestID |= mbxml[index];
@@ -708,7 +708,7 @@ namespace Garlevik.Lrrp
                     }
                 }
 
-                while (index < getValue + 2)
+                while (index < dataLength + 2)
                 {
                     subtype = mbxml[index++];
                     switch (subtype)
@@ -776,23 +776,23 @@ namespace Garlevik.Lrrp
         private LrrpReport ParseAnswerReportMessageNoTable(byte[] mbxml)
         {
             uint index = 0;
-            ulong wspHeaderLen = 0;
-            ulong getValue = 0;
+            ulong token = 0;
+            ulong dataLength = 0;
             var ansReport = new LrrpReport();
 
             if (mbxml != null)
             {
-                index += Util.UintvarToUint(mbxml, index, out wspHeaderLen);
-                ansReport.DocumentId = wspHeaderLen;
-                index += Util.UintvarToUint(mbxml, index, out getValue); //now data start
-                getValue = (ulong)mbxml.Length - 2; //mbxml even contain WSP header of data length 2byte
-                wspHeaderLen = 0;
-                index += Util.UintvarToUint(mbxml, index, out wspHeaderLen);
-                if (wspHeaderLen == 34)//if it is a reported document
+                index += Util.UintvarToUint(mbxml, index, out token);
+                ansReport.DocumentId = token;
+                index += Util.UintvarToUint(mbxml, index, out dataLength); //now data start
+                dataLength = (ulong)mbxml.Length - 2; //mbxml even contain WSP header of data length 2byte
+                token = 0;
+                index += Util.UintvarToUint(mbxml, index, out token);
+                if (token == 34)//if it is a reported document
                 {
-                    var getValueNoOfBytes = mbxml[index++];
+                    var requestIdLength = mbxml[index++];
                     ansReport.RequestID = 0;
-                    for (var i = 0; i < getValueNoOfBytes; i++)
+                    for (var i = 0; i < requestIdLength; i++)
                     {
                         ansReport.RequestID <<= 8;
                         ansReport.RequestID |= mbxml[index];
@@ -800,11 +800,11 @@ namespace Garlevik.Lrrp
                     }
                 }
 
-                wspHeaderLen = mbxml[index++];
-                if (wspHeaderLen == 55)
+                token = mbxml[index++];
+                if (token == 55)
                 {
-                    wspHeaderLen = mbxml[index];
-                    switch (wspHeaderLen)
+                    token = mbxml[index];
+                    switch (token)
                     {
                         case 10:
                             throw new MbXmlParserException(-485);
@@ -823,23 +823,23 @@ namespace Garlevik.Lrrp
         private LrrpReport ParseTriggeredStopAnswerMessageNoTable(byte[] mbxml)
         {
             uint index = 0;
-            ulong wspHeaderLen = 0;
-            ulong getValue = 0;
+            ulong token = 0;
+            ulong dataLength = 0;
             var ansReport = new LrrpReport();
 
             if (mbxml != null)
             {
-                index += Util.UintvarToUint(mbxml, index, out wspHeaderLen);
-                ansReport.DocumentId = wspHeaderLen;
-                index += Util.UintvarToUint(mbxml, index, out getValue); //now data start
-                getValue = (ulong)mbxml.Length - 2; //mbxml even contain WSP header of data length 2byte
-                wspHeaderLen = 0;
-                index += Util.UintvarToUint(mbxml, index, out wspHeaderLen);
-                if (wspHeaderLen == 34)//if it is a reported document
+                index += Util.UintvarToUint(mbxml, index, out token);
+                ansReport.DocumentId = token;
+                index += Util.UintvarToUint(mbxml, index, out dataLength); //now data start
+                dataLength = (ulong)mbxml.Length - 2; //mbxml even contain WSP header of data length 2byte
+                token = 0;
+                index += Util.UintvarToUint(mbxml, index, out token);
+                if (token == 34)//if it is a reported document
                 {
-                    var getValueNoOfBytes = mbxml[index++];
+                    var requestIdLength = mbxml[index++];
                     ansReport.RequestID = 0;
-                    for (var i = 0; i < getValueNoOfBytes; i++)
+                    for (var i = 0; i < requestIdLength; i++)
                     {
                         ansReport.RequestID <<= 8;
                         ansReport.RequestID |= mbxml[index];
@@ -847,11 +847,11 @@ namespace Garlevik.Lrrp
                     }
                 }
 
-                wspHeaderLen = mbxml[index++];
-                if (wspHeaderLen == 55)
+                token = mbxml[index++];
+                if (token == 55)
                 {
-                    wspHeaderLen = mbxml[index];
-                    switch (wspHeaderLen)
+                    token = mbxml[index];
+                    switch (token)
                     {
                         case 10:
                             throw new MbXmlParserException(-485);
