@@ -330,10 +330,10 @@ namespace Garlevik.Lrrp
                             index = DecodeCircle2d(mbxml, immediateReport, index);
                             break;
                         case 84:        // Circle 3d with Altitude Sfloat Type
-                            index = DecodeCircle3d54(mbxml, immediateReport, index);
+                            index = DecodeCircle3d(mbxml, immediateReport, index);
                             break;
                         case 85:        // Circle 3d with Altitude Ufloat Type
-                            index = DecodeCircle3d55(mbxml, immediateReport, index);
+                            index = DecodeCircle3dWithAccuracy(mbxml, immediateReport, index);
                             break;
                         case 101:       // Confidences
                             {
@@ -355,9 +355,9 @@ namespace Garlevik.Lrrp
             return immediateReport;
         }
 
-        private uint DecodeCircle3d55(byte[] mbxml, LrrpImmediateReport immediateReport, uint index)
+        private uint DecodeCircle3dWithAccuracy(byte[] mbxml, LrrpImmediateReport immediateReport, uint index)
         {
-            index = DecodeCircle3d54(mbxml, immediateReport, index);
+            index = DecodeCircle3d(mbxml, immediateReport, index);
 
             float valueOut = 0;
             index += Util.UfloatvarToFloat(mbxml, index, out valueOut);
@@ -366,7 +366,7 @@ namespace Garlevik.Lrrp
             return index;
         }
 
-        private uint DecodeCircle3d54(byte[] mbxml, LrrpImmediateReport immediateReport, uint index)
+        private uint DecodeCircle3d(byte[] mbxml, LrrpImmediateReport immediateReport, uint index)
         {
             index = DecodeCircle2d(mbxml, immediateReport, index);
 
@@ -517,9 +517,9 @@ namespace Garlevik.Lrrp
             return index;
         }
 
-        private uint DecodeCircle3d55(byte[] mbxml, LrrpTriggeredReport TriggeredReport, uint index)
+        private uint DecodeCircle3dWithAccuracy(byte[] mbxml, LrrpTriggeredReport TriggeredReport, uint index)
         {
-            index = DecodeCircle3d54(mbxml, TriggeredReport, index);
+            index = DecodeCircle3d(mbxml, TriggeredReport, index);
 
             float valueOut = 0;
             index += Util.UfloatvarToFloat(mbxml, index, out valueOut);
@@ -528,7 +528,7 @@ namespace Garlevik.Lrrp
             return index;
         }
 
-        private uint DecodeCircle3d54(byte[] mbxml, LrrpTriggeredReport TriggeredReport, uint index)
+        private uint DecodeCircle3d(byte[] mbxml, LrrpTriggeredReport TriggeredReport, uint index)
         {
             index = DecodeCircle2d(mbxml, TriggeredReport, index);
 
@@ -749,10 +749,10 @@ namespace Garlevik.Lrrp
                             index = DecodeCircle2d(mbxml, TriggeredReport, index);
                             break;
                         case 84:        // Circle 3d with Altitude Sfloat Type
-                            index = DecodeCircle3d54(mbxml, TriggeredReport, index);
+                            index = DecodeCircle3d(mbxml, TriggeredReport, index);
                             break;
                         case 85:        // Circle 3d with Altitude Ufloat Type
-                            index = DecodeCircle3d55(mbxml, TriggeredReport, index);
+                            index = DecodeCircle3dWithAccuracy(mbxml, TriggeredReport, index);
                             break;
                         case 101:       // Confidences
                             {
