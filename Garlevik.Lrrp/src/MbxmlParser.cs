@@ -141,7 +141,7 @@ namespace Garlevik.Lrrp
         }
 
         /// <summary>
-        /// Conver IP To Hexa
+        /// Converts the IP address to hex digits
         /// </summary>
         public string GetIpHexString(IPAddress ip)
         {
@@ -294,7 +294,7 @@ namespace Garlevik.Lrrp
                     subtype = mbxml[index++];
                     switch (subtype)
                     {
-                        #region const and error strings
+                        #region element tokens
                         case 1:         // Rssi Report Type
                             index = DecodeRssiReport(mbxml, immediateReport, index);
                             break;
@@ -713,7 +713,7 @@ namespace Garlevik.Lrrp
                     subtype = mbxml[index++];
                     switch (subtype)
                     {
-                        #region const and error strings
+                        #region element tokens
                         case 1:         // Rssi Report Type
                             index = DecodeRssiReport(mbxml, TriggeredReport, index);
                             break;
