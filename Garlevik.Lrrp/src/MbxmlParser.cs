@@ -485,31 +485,31 @@ namespace Garlevik.Lrrp
             #endregion inboundleveldata
 
             #region Reference Long
-            var refferedLongInDBm = new byte[2];
-            Array.Copy(mbxml, index + 12, refferedLongInDBm, 0, 2);
-            Array.Reverse(refferedLongInDBm);
-            var refferedlong = BitConverter.ToUInt16(refferedLongInDBm, 0);
+            var refferedLongBytes = new byte[2];
+            Array.Copy(mbxml, index + 12, refferedLongBytes, 0, 2);
+            Array.Reverse(refferedLongBytes);
+            var refferedlong = BitConverter.ToUInt16(refferedLongBytes, 0);
             #endregion Reference Long
 
             #region Reference Lat
-            var refferedLatInDBm = new byte[4];
-            Array.Copy(mbxml, index + 14, refferedLatInDBm, 0, 4);
-            Array.Reverse(refferedLatInDBm);
-            var refferedlat = (int)BitConverter.ToUInt32(refferedLatInDBm, 0);
+            var refferedLatBytes = new byte[4];
+            Array.Copy(mbxml, index + 14, refferedLatBytes, 0, 4);
+            Array.Reverse(refferedLatBytes);
+            var refferedlat = (int)BitConverter.ToUInt32(refferedLatBytes, 0);
             #endregion Reference Lat
 
             #region MS Long
-            var msLongInDBm = new byte[2];
-            Array.Copy(mbxml, index + 18, msLongInDBm, 0, 2);
-            Array.Reverse(msLongInDBm);
-            var mslong = BitConverter.ToUInt16(msLongInDBm, 0);
+            var msLongBytes = new byte[2];
+            Array.Copy(mbxml, index + 18, msLongBytes, 0, 2);
+            Array.Reverse(msLongBytes);
+            var mslong = BitConverter.ToUInt16(msLongBytes, 0);
             #endregion MS Long
 
             #region MS Lat
-            var msLatInDBm = new byte[4];
-            Array.Copy(mbxml, index + 20, msLatInDBm, 0, 4);
-            Array.Reverse(msLatInDBm);
-            var mslat = (int)BitConverter.ToUInt32(msLatInDBm, 0);
+            var msLatBytes = new byte[4];
+            Array.Copy(mbxml, index + 20, msLatBytes, 0, 4);
+            Array.Reverse(msLatBytes);
+            var mslat = (int)BitConverter.ToUInt32(msLatBytes, 0);
             #endregion MS Lat
 
             index += 24;
@@ -647,31 +647,31 @@ namespace Garlevik.Lrrp
             #endregion inboundleveldata
 
             #region Reference Long
-            var refferedLongInDBm = new byte[2];
-            Array.Copy(mbxml, index + 12, refferedLongInDBm, 0, 2);
-            Array.Reverse(refferedLongInDBm);
-            var refferedlong = BitConverter.ToUInt16(refferedLongInDBm, 0);
+            var refferedLongBytes = new byte[2];
+            Array.Copy(mbxml, index + 12, refferedLongBytes, 0, 2);
+            Array.Reverse(refferedLongBytes);
+            var refferedlong = BitConverter.ToUInt16(refferedLongBytes, 0);
             #endregion Reference Long
 
             #region Reference Lat
-            var refferedLatInDBm = new byte[4];
-            Array.Copy(mbxml, index + 14, refferedLatInDBm, 0, 4);
-            Array.Reverse(refferedLatInDBm);
-            var refferedlat = (int)BitConverter.ToUInt32(refferedLatInDBm, 0);
+            var refferedLatBytes = new byte[4];
+            Array.Copy(mbxml, index + 14, refferedLatBytes, 0, 4);
+            Array.Reverse(refferedLatBytes);
+            var refferedlat = (int)BitConverter.ToUInt32(refferedLatBytes, 0);
             #endregion Reference Lat
 
             #region MS Long
-            var msLongInDBm = new byte[2];
-            Array.Copy(mbxml, index + 18, msLongInDBm, 0, 2);
-            Array.Reverse(msLongInDBm);
-            var mslong = BitConverter.ToUInt16(msLongInDBm, 0);
+            var msLongBytes = new byte[2];
+            Array.Copy(mbxml, index + 18, msLongBytes, 0, 2);
+            Array.Reverse(msLongBytes);
+            var mslong = BitConverter.ToUInt16(msLongBytes, 0);
             #endregion MS Long
 
             #region MS Lat
-            var msLatInDBm = new byte[4];
-            Array.Copy(mbxml, index + 20, msLatInDBm, 0, 4);
-            Array.Reverse(msLatInDBm);
-            var mslat = (int)BitConverter.ToUInt32(msLatInDBm, 0);
+            var msLatBytes = new byte[4];
+            Array.Copy(mbxml, index + 20, msLatBytes, 0, 4);
+            Array.Reverse(msLatBytes);
+            var mslat = (int)BitConverter.ToUInt32(msLatBytes, 0);
             #endregion MS Lat
 
             index += 24;
