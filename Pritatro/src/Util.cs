@@ -669,7 +669,7 @@ namespace Pritatro
         /// Lowercases the whole string, then capitalises the first character, e.g. "HELLO wORLD"
         /// gives "Hello world". An empty string throws in Substring.
         /// </summary>
-        public static string FormatAllStringsUpperCase(string str)
+        public static string FormatFirstLetterUpperCase(string str)
         {
             str = str.ToLower();
             string temp = str.Substring(0, 1).ToUpper();
@@ -1312,7 +1312,7 @@ namespace Pritatro
         /// </summary>
         /// <param name="data">reference to the input array containing the alphabetic hexadecimal digits</param>
         /// <returns>a string object containing the decoded text</returns>
-        public static string byteArrayDecimalToString(byte[] data)
+        public static string ByteArrayHexToString(byte[] data)
         {
             // First convert HEX bytes to string.
             UnicodeEncoding encoding = new UnicodeEncoding(false, true, true);
