@@ -1402,8 +1402,8 @@ namespace Pritatro
 
             string timeStr = string.Empty;
             int sec = 0;
-            int msec = sec;
-            int min = sec;
+            int msec = 0;
+            int min = 0;
 
             if (time > 999)
             {
