@@ -11,7 +11,7 @@ namespace SiteSurveyBeacon
 
         private UdpClient udpClient;
         private IPAddress ipAddress;
-        private string sourcePort;
+        private string destinationPort;
         private Timer TickTimer;
         private double _interval;
         private double _totalTime;
@@ -24,7 +24,7 @@ namespace SiteSurveyBeacon
         public BeaconCommunication(IPAddress ipAddress, string port)
         {
             this.ipAddress = ipAddress;
-            this.sourcePort = port;
+            this.destinationPort = port;
         }
 
         public void StopBeacon(object state)
@@ -102,7 +102,7 @@ namespace SiteSurveyBeacon
             }
 
             // The port given to the constructor is the destination port on the radio.
-            IPEndPoint targetEndpoint = new IPEndPoint(this.ipAddress, int.Parse(this.sourcePort));
+            IPEndPoint targetEndpoint = new IPEndPoint(this.ipAddress, int.Parse(this.destinationPort));
             try
             {
                 this.udpClient.Send(BEACON_MESSAGE, BEACON_MESSAGE.Length, targetEndpoint);
