@@ -114,8 +114,7 @@ namespace SiteSurveyBeacon
 
         private void CreateUdpClient()
         {
-            IPAddress lListener_EndPoint_Any_ipAddr = IPAddress.Any;
-            IPEndPoint ep = new IPEndPoint(IPAddress.Any, 0);
+            IPEndPoint ep;
 
           // Binds to the local interface that faces the radio, on the configured source port. A
           // port that is already in use makes the bind throw.
