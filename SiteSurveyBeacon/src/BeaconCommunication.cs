@@ -118,7 +118,7 @@ namespace SiteSurveyBeacon
 
           // Binds to the local interface that faces the radio, on the configured source port. A
           // port that is already in use makes the bind throw.
-          ep = new IPEndPoint(IPAddress.Parse(Pritatro.Util.GetInterfaceFromRadioIP(Options.Instance.RadioIP)), (int)Options.Instance.BindSourcePort);
+          ep = new IPEndPoint(IPAddress.Parse(Pritatro.Util.GetInterfaceFromRadioIP(Options.Instance.RadioIP)), Options.Instance.BindSourcePort);
           try
           {
             udpClient = new UdpClient(ep);
