@@ -29,9 +29,9 @@ namespace SiteSurveyBeacon
 
         public void StopBeacon(object state)
         {
-            // Parks the timer (-1 is an infinite wait) without disposing it, so StartBeacon can
+            // Parks the timer without disposing it, so StartBeacon can
             // restart the same instance.
-            TickTimer.Change(-1, -1);
+            TickTimer.Change(Timeout.Infinite, Timeout.Infinite);
             
             try
             {
