@@ -15,7 +15,7 @@ namespace SiteSurveyBeacon
         private Timer TickTimer;
         private double _interval;
         private double _totalTime;
-        private double _tempInterval;
+        private double _intervalRemaining;
         public static byte[] BEACON_MESSAGE = new byte[] { 0x42, 0x45, 0x41, 0x43, 0x4F, 0x4E };
         public event TimeFinishedDelegate FinishEvent;   
         public event TimeFinishedDelegate TickEvent;
@@ -54,7 +54,7 @@ namespace SiteSurveyBeacon
         {
             this._interval = beaconTimeEvery.TotalSeconds;
             this._totalTime = beaconTimeDuring.TotalSeconds;
-            this._tempInterval = this._interval;
+            this._intervalRemaining = this._interval;
             // The timer is created once and reused. A due time of 0 fires the first tick at once,
             // so that tick already counts as the first second.
             if(this.TickTimer == null)
@@ -70,11 +70,11 @@ namespace SiteSurveyBeacon
         private void Tick(object state)
         {
             _totalTime--;
-            _tempInterval--;
+            _intervalRemaining--;
             TickEvent?.Invoke();
-            if (_tempInterval == 0)
+            if (_intervalRemaining == 0)
             {
-                _tempInterval = _interval;
+                _intervalRemaining = _interval;
                 SendBeacon(null);
             }
 
