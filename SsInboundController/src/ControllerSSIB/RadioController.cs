@@ -22,7 +22,7 @@ namespace SsInboundController.ControllerSSIB
         /// <summary>
         /// Handlers receive ID.ToString() as the argument.
         /// </summary>
-        public delegate void ActionsDelegate(string ip);
+        public delegate void ActionsDelegate(string id);
 
         public event ActionsDelegate TriggeredRequest;
         public event ActionsDelegate StopRequest;

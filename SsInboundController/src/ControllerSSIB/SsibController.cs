@@ -171,16 +171,16 @@ namespace SsInboundController.ControllerSSIB
         }
 
 
-        public void ThreadSendTriggeredStopToList(int type)
+        public void ThreadSendTriggeredStopToList(int requester)
         {
-            _thriggeredThread = new Thread(() => SendTriggeredStopToList(type));
+            _thriggeredThread = new Thread(() => SendTriggeredStopToList(requester));
             _thriggeredThread.IsBackground = true;
             _thriggeredThread.Start();
         }
 
         private void SendTriggeredRequestToList(ResponseDelegate callback)
         {
-            string ip = "";
+            string id = "";
             // The duration is set before sending, but the countdown starts only after every radio
             // was sent to. With 5 radios the requests take about 10 seconds before counting
             // begins.
@@ -194,8 +194,8 @@ namespace SsInboundController.ControllerSSIB
             {
                 try
                 {
-                    ip = rad.ID.ToString();
-                    SendTriggeredRequest(ip, EveryTimeToSecond(), callback);
+                    id = rad.ID.ToString();
+                    SendTriggeredRequest(id, EveryTimeToSecond(), callback);
                     // Throws NullReferenceException if the radio is missing from RadioList.
                     FSMRadio((uint)rad.ID, RadioController.EventsFSM.TriggeredRequest);
                     Thread.Sleep(2000);
@@ -424,26 +424,26 @@ namespace SsInboundController.ControllerSSIB
         /// an int, or the foreach cast throws. The changes are made on a copy that then replaces
         /// the list, so the timer thread walking the list in use never sees it change.
         /// </summary>
-        public void SetRadioList(ArrayList rl)
+        public void SetRadioList(ArrayList radioIds)
         {
-            RadioController cto = null;
+            RadioController radio = null;
             List<RadioController> radios = new List<RadioController>(RadioList);
-            foreach (int val in rl)
+            foreach (int val in radioIds)
             {
-                cto = radios.Find(x => x.ID == val);
-                if (cto == null)
+                radio = radios.Find(x => x.ID == val);
+                if (radio == null)
                 {
-                    cto = new RadioController(val);
-                    cto.TriggeredRequest += new RadioController.ActionsDelegate(SendTriggeredRequestCallBack);
-                    cto.StopRequest += new RadioController.ActionsDelegate(SendTriggeredStop);
-                    radios.Add(cto);
+                    radio = new RadioController(val);
+                    radio.TriggeredRequest += new RadioController.ActionsDelegate(SendTriggeredRequestCallBack);
+                    radio.StopRequest += new RadioController.ActionsDelegate(SendTriggeredStop);
+                    radios.Add(radio);
                 }
-                cto = null;
+                radio = null;
             }
             // REMOVE RADIOS
             for (int i = 0; i < radios.Count; )
             {
-                if (!rl.Contains(radios.ElementAt(i).ID))
+                if (!radioIds.Contains(radios.ElementAt(i).ID))
                 {
                     radios.RemoveAt(i);
                 }
@@ -508,11 +508,11 @@ namespace SsInboundController.ControllerSSIB
         /// <returns>Seconds</returns>
         private int EveryTimeToSecond()
         {
-            TimeSpan evenTime = new TimeSpan(Options.Instance.ReceivingRssiEveryHours,
+            TimeSpan everyTime = new TimeSpan(Options.Instance.ReceivingRssiEveryHours,
                                 Options.Instance.ReceivingRssiEveryMinutes,
                                 Options.Instance.ReceivingRssiEverySeconds);
             // For example, 0 h 1 min 30 s gives 90.
-            return (int)evenTime.TotalSeconds;
+            return (int)everyTime.TotalSeconds;
         }
 
         /// <summary>
@@ -521,10 +521,10 @@ namespace SsInboundController.ControllerSSIB
         /// <returns>Seconds</returns>
         private int DuringTimeToSecond()
         {
-            TimeSpan evenTime = new TimeSpan(Options.Instance.ReceivingRssiDuringHours,
+            TimeSpan duringTime = new TimeSpan(Options.Instance.ReceivingRssiDuringHours,
                                             Options.Instance.ReceivingRssiDuringMinutes,
                                             Options.Instance.ReceivingRssiDuringSeconds);
-            return (int)evenTime.TotalSeconds;
+            return (int)duringTime.TotalSeconds;
         }
 
         // This method is called by the timer delegate.

@@ -129,20 +129,20 @@ namespace SsInboundController.ControllerSSIB
         /// </summary>
         public void MnisSetup(UInt16 port)
         {
-            bool _isPortRegistered = false;
+            bool isPortRegistered = false;
 
             // REG PORT 
             if (!_isRegistered)
             {
                 
-                _isPortRegistered = SetupRegPort(port);
+                isPortRegistered = SetupRegPort(port);
             }
             else
             {
-                _isPortRegistered = true;
+                isPortRegistered = true;
             }
 
-            if(!_isPortRegistered){
+            if(!isPortRegistered){
                 _isRegistered = false;
                 throw new SsibException("Can't Register Port", -2);
             }
