@@ -132,7 +132,7 @@ namespace SsInboundController.Controller
             // The placeholder at the end takes a six-digit RGB colour. The configured colours are
             // ARGB, so Remove(0, 2) drops the alpha pair: FF00C000 becomes 00C000. A colour string
             // shorter than two characters throws here and aborts the export.
-            var splitARGBinRGBA =
+            var iconUrlFormat =
                 "https://chart.googleapis.com/chart?chst=d_simple_text_icon_left&chld=|14|000|glyphish_target|24|{0}";
 
             // The site marker has a fixed colour and does not follow the options.
@@ -140,15 +140,15 @@ namespace SsInboundController.Controller
                 "https://chart.googleapis.com/chart?chst=d_simple_text_icon_left&chld=|14|000|camping|24|FF0000|a00");
 
             InsertStyle("target0",
-                string.Format(splitARGBinRGBA, Options.Instance.Range0ColorARGB.Remove(0, 2)));
+                string.Format(iconUrlFormat, Options.Instance.Range0ColorARGB.Remove(0, 2)));
             InsertStyle("target1",
-                string.Format(splitARGBinRGBA, Options.Instance.Range1ColorARGB.Remove(0, 2)));
+                string.Format(iconUrlFormat, Options.Instance.Range1ColorARGB.Remove(0, 2)));
             InsertStyle("target2",
-                string.Format(splitARGBinRGBA, Options.Instance.Range2ColorARGB.Remove(0, 2)));
+                string.Format(iconUrlFormat, Options.Instance.Range2ColorARGB.Remove(0, 2)));
             InsertStyle("target3",
-                string.Format(splitARGBinRGBA, Options.Instance.Range3ColorARGB.Remove(0, 2)));
+                string.Format(iconUrlFormat, Options.Instance.Range3ColorARGB.Remove(0, 2)));
             InsertStyle("target4",
-                string.Format(splitARGBinRGBA, Options.Instance.Range4ColorARGB.Remove(0, 2)));
+                string.Format(iconUrlFormat, Options.Instance.Range4ColorARGB.Remove(0, 2)));
         }
 
         /// <summary>
@@ -160,30 +160,30 @@ namespace SsInboundController.Controller
             {
                 // Range values are positive magnitudes that are negated for comparison. With
                 // Range0 = 110, a sample at -112 dBm falls here and one at -110 dBm does not.
-                var marksNotIdentifiableByConfidence =
+                var marksBelowRange0 =
                     marks.Where(mark => mark.Rssi < -Options.Instance.Range0).ToList();
-                InsertPlaceMarks("Less Than -" + Options.Instance.Range0 + " (dBm)", marksNotIdentifiableByConfidence);
+                InsertPlaceMarks("Less Than -" + Options.Instance.Range0 + " (dBm)", marksBelowRange0);
 
                 // Each band includes its Begin bound and excludes its End bound. A mark is written
                 // into every folder whose test it passes, and into none if it falls between bands.
                 // The export therefore lists each sample exactly once only when the configured
                 // ranges meet without gaps or overlap.
-                var marksByRssi = marks.Where(mark => (mark.Rssi >= -Options.Instance.Range1Begin && mark.Rssi < -Options.Instance.Range1End)).ToList();
+                var marksInRange1 = marks.Where(mark => (mark.Rssi >= -Options.Instance.Range1Begin && mark.Rssi < -Options.Instance.Range1End)).ToList();
                 InsertPlaceMarks("-" + Options.Instance.Range1Begin + " to -" + Options.Instance.Range1End +
-                                 " (dBm)", marksByRssi);
+                                 " (dBm)", marksInRange1);
 
-                var marksByRssi1 = marks.Where(mark => (mark.Rssi >= -Options.Instance.Range2Begin && mark.Rssi < -Options.Instance.Range2End)).ToList();
+                var marksInRange2 = marks.Where(mark => (mark.Rssi >= -Options.Instance.Range2Begin && mark.Rssi < -Options.Instance.Range2End)).ToList();
                 InsertPlaceMarks("-" + Options.Instance.Range2Begin + " to -" + Options.Instance.Range2End +
-                                 " (dBm)", marksByRssi1);
+                                 " (dBm)", marksInRange2);
 
-                var marksByRssi2 = marks.Where(mark => (mark.Rssi >= -Options.Instance.Range3Begin && mark.Rssi < -Options.Instance.Range3End)).ToList();
+                var marksInRange3 = marks.Where(mark => (mark.Rssi >= -Options.Instance.Range3Begin && mark.Rssi < -Options.Instance.Range3End)).ToList();
                 InsertPlaceMarks("-" + Options.Instance.Range3Begin + " to -" + Options.Instance.Range3End +
-                                 " (dBm)", marksByRssi2);
+                                 " (dBm)", marksInRange3);
 
                 // Folders are written in this fixed order, and a band with no marks still yields
                 // an empty folder.
-                var marksByRssi3 = marks.Where(mark => mark.Rssi >= -Options.Instance.Range4).ToList();
-                InsertPlaceMarks("More Than -" + Options.Instance.Range4 + " (dBm)", marksByRssi3);
+                var marksAboveRange4 = marks.Where(mark => mark.Rssi >= -Options.Instance.Range4).ToList();
+                InsertPlaceMarks("More Than -" + Options.Instance.Range4 + " (dBm)", marksAboveRange4);
             }
         }
 
@@ -191,23 +191,23 @@ namespace SsInboundController.Controller
         /// Insere um folder e as suas marcações no arquivo.
         /// </summary>
         /// <param name="folderName">Nome do folder</param>
-        /// <param name="marksByConfidence">Lista de marcação com aquele nivel de confiança</param>
-        private void InsertPlaceMarks(string folderName, IList<SampleMark> marksByConfidence)
+        /// <param name="marks">Lista de marcações.</param>
+        private void InsertPlaceMarks(string folderName, IList<SampleMark> marks)
         {
             _xmlWriter.WriteStartElement("Folder");
             _xmlWriter.WriteElementString("name", folderName);
             _xmlWriter.WriteElementString("open", "0");
-            InsertPlacemark(marksByConfidence);
+            InsertPlacemark(marks);
             _xmlWriter.WriteEndElement();
         }
 
         /// <summary>
         /// Insere marcações no arquivo.
         /// </summary>
-        /// <param name="marksByConfidence">Lista de marcações.</param>
-        private void InsertPlacemark(IList<SampleMark> marksByConfidence)
+        /// <param name="marks">Lista de marcações.</param>
+        private void InsertPlacemark(IList<SampleMark> marks)
         {
-            foreach (var mark in marksByConfidence)
+            foreach (var mark in marks)
             {
                 _xmlWriter.WriteStartElement("Placemark");
                 // Type 0 marks are named Site and get the triangle icon, but they are still filed
