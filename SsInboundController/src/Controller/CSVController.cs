@@ -47,7 +47,7 @@ namespace SsInboundController.Controller
                     sb.Append(";Longitude");
                     // Only the header label follows the measurement option. Altitude values are
                     // written as stored.
-                    String alt = ((int)Options.Instance.MeasurementSystem == (int) MEASUREMENT_SYSTEM.METRIC)? "m":"ft";
+                    String alt = (Options.Instance.MeasurementSystem == MEASUREMENT_SYSTEM.METRIC)? "m":"ft";
                     sb.Append(";" + String.Format("Alt. ({0})", alt));
                     sb.Append(";GPS Conf. Level (%)");
                     sb.Append(";RSSI (dBm)\r\n");

@@ -210,12 +210,12 @@ namespace SsInboundController.Controller
             foreach (var mark in marks)
             {
                 _xmlWriter.WriteStartElement("Placemark");
-                // Type 0 marks are named Site and get the triangle icon, but they are still filed
+                // Site marks are named Site and get the triangle icon, but they are still filed
                 // into the RSSI folders like any other sample.
-                _xmlWriter.WriteElementString("name", (byte)mark.Sampletype == 0 ? "Site" : Util.DoubleToStr(mark.Rssi, 2) + " dBm");
+                _xmlWriter.WriteElementString("name", mark.Sampletype == SampleType.Site ? "Site" : Util.DoubleToStr(mark.Rssi, 2) + " dBm");
                 _xmlWriter.WriteStartElement("description");
                 _xmlWriter.WriteString("Radio ID: " + mark.Id + " <br />");
-                // Every type other than Triggered, including type 0, is described as IMMED.
+                // Every type other than Triggered, including Site, is described as IMMED.
                 if (mark.Sampletype == SampleType.Triggered)
                 {
                     _xmlWriter.WriteString("Type: TRIGG<br />");
@@ -276,7 +276,7 @@ namespace SsInboundController.Controller
             // Checks run in band order and the first match wins. Overlapping bands take the lower
             // band's colour, and an RSSI between bands falls through to target4 even though it
             // appears in no folder.
-            if ((byte)sampleMark.Sampletype == 00) return "triangle";
+            if (sampleMark.Sampletype == SampleType.Site) return "triangle";
 
             if (sampleMark.Rssi < -Options.Instance.Range0) return "target0";
 
