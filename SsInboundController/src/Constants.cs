@@ -9,7 +9,7 @@ namespace SsInboundController
 
         /// <summary>
         /// XNL/XCMP failure codes sit in the range -200 to -195. Every code in this class must stay
-        /// distinct, because Util.MessgeError switches on them and C# rejects duplicate case labels
+        /// distinct, because Util.ErrorMessage switches on them and C# rejects duplicate case labels
         /// at compile time.
         /// </summary>
         public const int XNL_XCMP_UNKNOWN_ERROR = -200;

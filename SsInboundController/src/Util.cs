@@ -91,7 +91,7 @@ namespace SsInboundController
         /// Maps a radio or LRRP error code to a localized resource string. Any code not listed
         /// falls back to the fixed English "Unknown error.", which is not localized.
         /// </summary>
-        public static string MessgeError(int code)
+        public static string ErrorMessage(int code)
         {
             string msg = "Unknown error.";
 

@@ -28,7 +28,7 @@ namespace SsInboundController.ControllerSSIB
         /// Compared with a counter that TickEvent raises once a second, so the timeout fires after
         /// 45 ticks, about 45 seconds.
         /// </summary>
-        public const int IMMEDIATE_TIMOUT = 45;
+        public const int IMMEDIATE_TIMEOUT = 45;
         #endregion CONSTANTS
         #region PRIVATE_VARIABLES
         public static SsibController _instance = null;
@@ -37,7 +37,7 @@ namespace SsInboundController.ControllerSSIB
         private string _filename = string.Empty;
         private Constants.OUTPUT_FORMAT _outputFormat;
         private List<RadioController> _radioList;
-        private Thread _thriggeredThread;
+        private Thread _triggeredThread;
         /// <summary>
         /// Static, so any newly constructed instance replaces these timers.
         /// </summary>
@@ -165,17 +165,17 @@ namespace SsInboundController.ControllerSSIB
         /// </summary>
         public void ThreadSendTriggeredRequestToList(ResponseDelegate callback)
         {
-            _thriggeredThread = new Thread(() => SendTriggeredRequestToList(callback));
-            _thriggeredThread.IsBackground = true;
-            _thriggeredThread.Start();
+            _triggeredThread = new Thread(() => SendTriggeredRequestToList(callback));
+            _triggeredThread.IsBackground = true;
+            _triggeredThread.Start();
         }
 
 
         public void ThreadSendTriggeredStopToList(int requester)
         {
-            _thriggeredThread = new Thread(() => SendTriggeredStopToList(requester));
-            _thriggeredThread.IsBackground = true;
-            _thriggeredThread.Start();
+            _triggeredThread = new Thread(() => SendTriggeredStopToList(requester));
+            _triggeredThread.IsBackground = true;
+            _triggeredThread.Start();
         }
 
         private void SendTriggeredRequestToList(ResponseDelegate callback)
@@ -547,7 +547,7 @@ namespace SsInboundController.ControllerSSIB
             // Counts on every tick. The timeout is raised only at exactly 45, so it fires once
             // until the counter is reset.
             ++_tickImmediateTimeout;
-            if (_immediateRequest && (_tickImmediateTimeout == IMMEDIATE_TIMOUT) && TimeoutHappened != null)
+            if (_immediateRequest && (_tickImmediateTimeout == IMMEDIATE_TIMEOUT) && TimeoutHappened != null)
             {
                 TimeoutHappened(0);
             }

@@ -61,7 +61,7 @@ namespace SsOutbound
             _events.TryTake(out connected, 15000);
             if (!"connected".Equals(connected))
             {
-                Console.WriteLine("Connection error {0}: {1}", connected, connected is int ? Util.MessgeError((int)connected) : "no answer");
+                Console.WriteLine("Connection error {0}: {1}", connected, connected is int ? Util.ErrorMessage((int)connected) : "no answer");
                 controller.Disconnect();
                 return 1;
             }
@@ -108,7 +108,7 @@ namespace SsOutbound
             controller.RequestRSSIStatus(type, noKeyUp);
             if (!_events.TryTake(out result, 20000)) { Console.WriteLine("No answer to the {0} sample", type); }
             else if (result is SampleMark) { Print((SampleMark)result); }
-            else { Console.WriteLine("Sample error {0}: {1}", result, Util.MessgeError((int)result)); }
+            else { Console.WriteLine("Sample error {0}: {1}", result, Util.ErrorMessage((int)result)); }
         }
 
         private static void Print(SampleMark mark)
