@@ -357,18 +357,18 @@ namespace SsInboundController.Model
             Settings.Default.MeasurementSystem = MeasurementSystem.ToString();
             // The list is stored as comma-separated text, for example 3, 7 and 12 become "3,7,12".
             // A null list throws inside the try and is saved as an empty string.
-            string rangesText = "";
+            string radiosText = "";
             try
             {
                 foreach (var o in IndividualListRadios)
                 {
-                    if (rangesText.Length > 0)
-                        rangesText += ",";
-                    rangesText += o.ToString();
+                    if (radiosText.Length > 0)
+                        radiosText += ",";
+                    radiosText += o.ToString();
                 }
             }
             catch (Exception) { }
-            Settings.Default.IndividualListRadios = rangesText;
+            Settings.Default.IndividualListRadios = radiosText;
             Settings.Default.Save();
         }
 
