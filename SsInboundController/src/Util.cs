@@ -151,13 +151,8 @@ namespace SsInboundController
         /// </summary>
         public static bool IsWindows()
         {
-            bool windows = false;
             PlatformID platform = Environment.OSVersion.Platform;
-            if (platform == PlatformID.Win32Windows || platform == PlatformID.Win32NT)
-            {
-                windows = true;
-            }
-            return windows;
+            return platform == PlatformID.Win32Windows || platform == PlatformID.Win32NT;
         }
     }
 }
