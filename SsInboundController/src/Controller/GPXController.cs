@@ -77,7 +77,7 @@ namespace SsInboundController.Controller
                             this._gpxWriter.WriteString("Longitude: " + longitude + "<br />");
                             double alt = sampleMark.Altitude;
                             // Any system other than ENGLISH gives "m" here, whereas the CSV header
-                            // gives "ft" for anything other than METERS.
+                            // gives "ft" for anything other than METRIC.
                             String altStr = (Options.Instance.MeasurementSystem == MEASUREMENT_SYSTEM.ENGLISH) ? "ft" : "m";
                             this._gpxWriter.WriteString(String.Format("Altitude: {0} {1}", Util.DoubleToStr(alt, 2), altStr) + "<br />");
                             this._gpxWriter.WriteString(String.Format("GPS Confidence Level: {0} %", sampleMark.LevelOfConfidence) + "<br />");
