@@ -458,7 +458,7 @@ namespace SsInboundUI.View
             this.lvRadio.UseCompatibleStateImageBehavior = false;
             this.lvRadio.View = System.Windows.Forms.View.List;
             this.lvRadio.ItemActivate += new System.EventHandler(this.lvRadio_ItemActivate);
-            this.lvRadio.ItemSelectionChanged += new System.Windows.Forms.ListViewItemSelectionChangedEventHandler(this.btnIndividualSubtractDisableEnable);
+            this.lvRadio.ItemSelectionChanged += new System.Windows.Forms.ListViewItemSelectionChangedEventHandler(this.lvRadio_ItemSelectionChanged);
             this.lvRadio.Leave += new System.EventHandler(this.btnIndividualSubtractDisable);
             // 
             // rbInterval
@@ -1164,7 +1164,7 @@ namespace SsInboundUI.View
             this.Name = "SsInboundSettings";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Settings";
-            this.Load += new System.EventHandler(this.SssibSettings_Load);
+            this.Load += new System.EventHandler(this.SsInboundSettings_Load);
             this.gbGeneralSettings.ResumeLayout(false);
             this.gbGeneralSettings.PerformLayout();
             this.GPSPanel.ResumeLayout(false);

@@ -153,7 +153,7 @@ namespace SsInboundUI.View
             errorProvider.SetError(tbMNISPort, string.Empty);
         }
 
-        private void SssibSettings_Load(object sender, EventArgs e)
+        private void SsInboundSettings_Load(object sender, EventArgs e)
         {
             try
             {
@@ -901,7 +901,7 @@ namespace SsInboundUI.View
             btnIndividualSubtract.Enabled = true;
         }
 
-        private void btnIndividualSubtractDisableEnable(object sender, ListViewItemSelectionChangedEventArgs e)
+        private void lvRadio_ItemSelectionChanged(object sender, ListViewItemSelectionChangedEventArgs e)
         {
             if (lvRadio.SelectedItems.Count == 0)
             {
