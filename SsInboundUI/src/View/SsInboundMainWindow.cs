@@ -44,7 +44,7 @@ namespace SsInboundUI.View
 
             SsibMnisController.Instance.OnMNISServerFailed += MNISFailed;
             SsibController.Instance.OnTimeFinished += FinishTriggeredReporting;
-            SsibController.Instance.TimeoutHappened += timoutImmediateRequest;
+            SsibController.Instance.TimeoutHappened += TimeoutImmediateRequest;
             SsibController.Instance.FinishToSendHappened += FinishTriggeredRequesting;
         }
 
@@ -287,11 +287,11 @@ namespace SsInboundUI.View
         /// Fires when a timeout occurs during Immediate Request.
         /// </summary>
         /// <param name="requester">Caller</param>
-        private void timoutImmediateRequest(int requester)
+        private void TimeoutImmediateRequest(int requester)
         {
             if (this.InvokeRequired)
             {
-                this.BeginInvoke(new System.Action(() => timoutImmediateRequest(requester)));
+                this.BeginInvoke(new System.Action(() => TimeoutImmediateRequest(requester)));
                 return;
             }
 
@@ -317,7 +317,7 @@ namespace SsInboundUI.View
             }
 
             // An immediate report counts only while ImmediateRequest is set, so a reply that
-            // arrives after timoutImmediateRequest has cleared the flag is dropped.
+            // arrives after TimeoutImmediateRequest has cleared the flag is dropped.
             if (report is LrrpImmediateReport && SsibController.Instance.ImmediateRequest)
             {
                 LrrpImmediateReport iReport = (LrrpImmediateReport)report;
