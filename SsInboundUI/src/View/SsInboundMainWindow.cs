@@ -75,13 +75,13 @@ namespace SsInboundUI.View
         }
         #endregion
 
-        private DialogResult rst;
+        private DialogResult settingsResult;
         private bool btnBackPressed = false;
 
         # region UI Actions
         private void btnSettings_Click(object sender, EventArgs e)
         {
-            rst = SsInboundSettings.Instance.ShowDialog();
+            settingsResult = SsInboundSettings.Instance.ShowDialog();
 
             SsInboundSettings.Instance.Hide();
 
@@ -92,7 +92,7 @@ namespace SsInboundUI.View
 
             // Cancel still repaints and re-enables the controls, but skips applying any address or
             // port change.
-            if (rst == DialogResult.Cancel)
+            if (settingsResult == DialogResult.Cancel)
             {
                 return;
             }
