@@ -789,7 +789,7 @@ namespace SsInboundUI.View
             // Allows backspace (8), Enter (13), and any single character Int32.TryParse accepts,
             // which means a digit. A minus sign is blocked, so RSSI boxes only ever hold unsigned
             // magnitudes.
-            e.Handled = !((e.KeyChar == /*del*/8) || (e.KeyChar == /*Enter*/13) || (Int32.TryParse(e.KeyChar.ToString(), out val)));
+            e.Handled = !((e.KeyChar == (char)Keys.Back) || (e.KeyChar == (char)Keys.Enter) || (Int32.TryParse(e.KeyChar.ToString(), out val)));
         }
 
         private void CheckKeyIpAddress(object sender, KeyPressEventArgs e)
