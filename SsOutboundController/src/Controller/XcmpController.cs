@@ -451,7 +451,7 @@ namespace SsOutboundController.Controller
             if (OnError != null)
             {
                 // The same code is used for the LRRP timeout and for a NoAck send status.
-                OnError.Invoke(-195);
+                OnError.Invoke(Constants.XNL_XCMP_RESPONSE_TIME_EXCEEDED);
             }
         }
 
@@ -486,7 +486,7 @@ namespace SsOutboundController.Controller
                 {
                     if (OnError != null)
                     {
-                        OnError.Invoke(-195);
+                        OnError.Invoke(Constants.XNL_XCMP_RESPONSE_TIME_EXCEEDED);
                     }
                 }
             }
@@ -500,7 +500,7 @@ namespace SsOutboundController.Controller
             // Only NoAck is reported; every other send status is ignored.
             if (status == Garlevik.Xnl.SendStatus.NoAck && OnError != null)
             {
-                OnError.Invoke(-195);
+                OnError.Invoke(Constants.XNL_XCMP_RESPONSE_TIME_EXCEEDED);
             }
         }
 
@@ -537,7 +537,7 @@ namespace SsOutboundController.Controller
             {
                 if (OnError != null)
                 {
-                    OnError.Invoke(-196);
+                    OnError.Invoke(Constants.XNL_XCMP_NO_REPLY_ERROR);
                 }
             }
         }
@@ -599,7 +599,7 @@ namespace SsOutboundController.Controller
             }
             catch (Exception)
             {
-                OnLrrpError(-400);
+                OnLrrpError(Constants.LRRP_UNKNOWN_ERROR);
             }
         }
 
