@@ -256,7 +256,7 @@ namespace SsOutboundController.Controller
                     if (!_xcmpConnection.IsConnected)
                     {
                         _xcmpConnection.Connect(Options.Instance.RadioIp,
-                            "<XNL_AUTH_KEY>", "9E3779B9");
+                            "<XNL_AUTH_KEY>", Options.DEFAULT_VALUE_DELTA);
                     }
                 }
                 catch (Exception)
