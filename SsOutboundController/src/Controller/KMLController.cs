@@ -173,15 +173,15 @@ namespace SsOutboundController.Controller
         /// Add Placemarks to a folder created on the same method. The Folder is shown in the Google Map/Earth sidebar
         /// </summary>
         /// <param name="folderName">Name of the folder</param>
-        /// <param name="marksByConfidence">A list of the SampleMark filtered</param>
-        private void InsertPlaceMarks(string folderName, IList<SampleMark> marksByConfidence)
+        /// <param name="marks">A list of the SampleMark filtered</param>
+        private void InsertPlaceMarks(string folderName, IList<SampleMark> marks)
         {
             // The Folder element is written even when the list is empty.
             _xmlWriter.WriteStartElement("Folder");
             _xmlWriter.WriteElementString("name", folderName);
             _xmlWriter.WriteElementString("open", "0");
             
-            InsertPlacemark(marksByConfidence);           
+            InsertPlacemark(marks);           
             
             // end of folder
             _xmlWriter.WriteEndElement();
@@ -190,9 +190,9 @@ namespace SsOutboundController.Controller
         /// <summary>
         /// The placemark name shows RSSI at 2 decimals; the description shows it at 5.
         /// </summary>
-        private void InsertPlacemark(IList<SampleMark> marksByConfidence)
+        private void InsertPlacemark(IList<SampleMark> marks)
         {
-            foreach (var sampleMark in marksByConfidence)
+            foreach (var sampleMark in marks)
             {
                 _xmlWriter.WriteStartElement("Placemark");
                 _xmlWriter.WriteElementString("name", sampleMark.Sampletype == SampleType.Site ? 
