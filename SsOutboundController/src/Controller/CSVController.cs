@@ -77,12 +77,12 @@ namespace SsOutboundController.Controller
 
                         // The second argument is true for latitude; the third is true when SIGNAL
                         // format is selected.
-                        String lattude = Util.DegreeToDegreeMinSec(item.Latitude, true, Options.Instance.LatLonFormat == COORDINATE_FORMAT.SIGNAL);
+                        String latitude = Util.DegreeToDegreeMinSec(item.Latitude, true, Options.Instance.LatLonFormat == COORDINATE_FORMAT.SIGNAL);
                         String longitude = Util.DegreeToDegreeMinSec(item.Longitude, false, Options.Instance.LatLonFormat == COORDINATE_FORMAT.SIGNAL);
 
                         dataLinesString.Append(item.Timestamp);
                         dataLinesString.Append(";" + (item.Sampletype == SampleType.Site ? "Site" : "RSSI"));
-                        dataLinesString.Append(";" + lattude);
+                        dataLinesString.Append(";" + latitude);
                         dataLinesString.Append(";" + longitude);
                         dataLinesString.Append(";" + altitude);
                         dataLinesString.Append(";" + item.LevelOfConfidence);

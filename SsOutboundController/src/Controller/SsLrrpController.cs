@@ -29,7 +29,7 @@ namespace SsOutboundController.Controller
             LrrpInstance.LocationController.OnError += OnError;
             LrrpInstance.LocationController.OnImmediateReport += OnStatusResponse;
             LrrpInstance.LocationController.OnTriggerReport += OnStatusResponse;
-            LrrpInstance.LocationController.OnTriggerReport += OnAswerResponse;
+            LrrpInstance.LocationController.OnTriggerReport += OnAnswerResponse;
         }
         #endregion //Constructor
 
@@ -297,7 +297,7 @@ namespace SsOutboundController.Controller
         /// </summary>
         /// <param name="lrrpReport">LrrpReport</param>
         /// <param name="state">State.</param>
-        private static void OnAswerResponse(LrrpReport lrrpReport, object state) 
+        private static void OnAnswerResponse(LrrpReport lrrpReport, object state) 
         {
             // Fed by OnTriggerReport; forwards to whichever callback the last triggered request or
             // stop call stored.
