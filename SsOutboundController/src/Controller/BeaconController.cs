@@ -107,8 +107,6 @@ namespace SsOutboundController.Controller
 
             // Only one receive is outstanding at a time, and each callback re-arms it.
             _udpClient.BeginReceive(ReceiveCallback, null);
-
-            IPEndPoint localUDPEndPoint = (IPEndPoint)_udpClient.Client.LocalEndPoint;
         }
 
         public void ClearEvents()
